@@ -151,7 +151,7 @@ namespace EveMeep3Main
                     if (entity.ID == roll.installerID)
                         sb.Append(" : " + entity.Name);
                     else
-                        sb.Append(" : " + Blueprints.FindNameOfInstaller(Common.Profile, roll.installerID));
+                        sb.Append(" : " + UserControls.Timeline.FindNameOfInstaller(roll.installerID));
 
                     msg.AppendLine(sb.ToString());
                     total++;

@@ -43,7 +43,7 @@ namespace EveMeep3Main
                 if (filepath != prof.FilePath)
                 {
                     NotificationLog.RaiseNotifyEvent(prof,
-                        "RelocateProfile", NotificationLog.NotificationLevel.INFO,
+                        "RelocateProfile", NotificationLog.NotificationLevel.Info,
                         "Profile is relocated to " + prof.FilePath);
                 }
 
@@ -90,9 +90,43 @@ namespace EveMeep3Main
 
             // The profile page is opened only after ProfileChangedEvent, so listeners have already
             // seen the new profile.
-            MainForm.SwitchPage(new Pages.ProfilePage(m_profile));
+            MainForm.SwitchPage(new Pages.MainPage(m_profile));
             Core.NotificationLog.RaiseNotifyEvent(prof, "SwitchProfile",
-                    NotificationLog.NotificationLevel.INFO, "Profile Switched to " + m_profile.Name);
+                    NotificationLog.NotificationLevel.Info, "Profile Switched to " + m_profile.Name);
+        }
+    }
+
+    static class Program
+    {
+        /// <summary>
+        /// Start: settings, splash, static data, prices, plugins, components file, main window, then
+        /// the profile named on the command line or else the one opened last.
+        /// </summary>
+        [STAThread]
+        static void Main(string[] args)
+        {
+            if (Properties.Settings.Default.UpgradeSettings)
+            {
+                Properties.Settings.Default.Upgrade();
+                Properties.Settings.Default.UpgradeSettings = false;
+                Properties.Settings.Default.Save();
+            }
+            Application.EnableVisualStyles();
+            Application.SetCompatibleTextRenderingDefault(false);
+
+            SplashScreen.ShowForm();
+            CoreClass.LoadDatabase();
+            Pricing.Prices.LoadPrices();
+            Common.ProgramClosingEvent += delegate { Pricing.Prices.SavePrices(); };
+            Common.Plugins.FindPlugins(CoreClass.Pathing.getPluginPath());
+            UpdateServices.SaveComponentVersions2File();
+
+            MainForm form = new MainForm();
+            string path = args.Length > 0 ? args[0] : Properties.Settings.Default.DefaultProfilePath;
+            if (!String.IsNullOrEmpty(path))
+                Common.SwitchProfile(path);
+            SplashScreen.CloseForm();
+            Application.Run(form);
         }
     }
 }

@@ -336,7 +336,7 @@ namespace EveMeep3Main.Pages {
                                 }
                                 item.SubItems.Add(iJobs[i].runs.ToString());
                                 item.SubItems.Add(iJobs[i].endDate.ToString());
-                                string installer = Blueprints.FindNameOfInstaller(m_prof, iJobs[i].installerID);
+                                string installer = Timeline.FindNameOfInstaller(iJobs[i].installerID);
                                 item.SubItems.Add(installer);
                                 industryListView.Items.Add(item);
                             }
