@@ -121,7 +121,9 @@ namespace EveMeep3Main
             Common.Plugins.FindPlugins(CoreClass.Pathing.getPluginPath());
             UpdateServices.SaveComponentVersions2File();
 
+            // Shown before the profile starts its timer, so the pages' handles belong to this thread.
             MainForm form = new MainForm();
+            form.Show();
             string path = args.Length > 0 ? args[0] : Properties.Settings.Default.DefaultProfilePath;
             if (!String.IsNullOrEmpty(path))
                 Common.SwitchProfile(path);

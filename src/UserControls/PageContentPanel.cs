@@ -1,3 +1,5 @@
+using System;
+using System.Reflection;
 using System.Windows.Forms;
 
 namespace EveMeep3Main.UserControls
@@ -26,6 +28,28 @@ namespace EveMeep3Main.UserControls
             control.Dock = DockStyle.Fill;
             Controls.Add(control);
             page.Initialize(this);
+            if (IsHandleCreated)
+                RecreateTabPages(control);
+        }
+
+        protected override void OnHandleCreated(EventArgs e)
+        {
+            base.OnHandleCreated(e);
+            BeginInvoke((MethodInvoker)delegate { if (m_page != null) RecreateTabPages((Control)m_page); });
+        }
+
+        /// <summary>
+        /// Under Mono, a chart resized while its page is built gets a window before its tab control
+        /// has one, and that tab page is never shown; a new window puts the page in place.
+        /// </summary>
+        private static void RecreateTabPages(Control control)
+        {
+            foreach (Control child in control.Controls)
+            {
+                if (child is TabPage && child.IsHandleCreated)
+                    typeof(Control).GetMethod("RecreateHandle", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(child, null);
+                RecreateTabPages(child);
+            }
         }
     }
 }
