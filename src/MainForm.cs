@@ -31,8 +31,17 @@ namespace EveMeep3Main
         protected override void OnFormClosing(FormClosingEventArgs e)
         {
             base.OnFormClosing(e);
+            if (Common.Profile != null)
+                Common.Profile.TimerStop();
             Common.RaiseProgramClosingEvent(this, e);
             notifyIcon.Visible = false;
+        }
+
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing)
+                notifyIcon.Dispose();
+            base.Dispose(disposing);
         }
 
         /// <summary>

@@ -99,7 +99,7 @@ namespace EveMeep3Main
     static class Program
     {
         /// <summary>
-        /// Start: settings, splash, static data, prices, plugins, components file, main window, then
+        /// Start: settings, splash, static data, prices, plugins, main window, components file, then
         /// the profile named on the command line or else the one opened last.
         /// </summary>
         [STAThread]
@@ -119,11 +119,12 @@ namespace EveMeep3Main
             Pricing.Prices.LoadPrices();
             Common.ProgramClosingEvent += delegate { Pricing.Prices.SavePrices(); };
             Common.Plugins.FindPlugins(CoreClass.Pathing.getPluginPath());
-            UpdateServices.SaveComponentVersions2File();
 
             // Shown before the profile starts its timer, so the pages' handles belong to this thread.
             MainForm form = new MainForm();
             form.Show();
+            // Written once the window's libraries are loaded, so that the file lists them.
+            UpdateServices.SaveComponentVersions2File();
             string path = args.Length > 0 ? args[0] : Properties.Settings.Default.DefaultProfilePath;
             if (!String.IsNullOrEmpty(path))
                 Common.SwitchProfile(path);

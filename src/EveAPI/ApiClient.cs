@@ -39,11 +39,13 @@ namespace EveAPI
             string text;
             try
             {
-                using (WebClient client = new WebClient())
-                {
-                    client.Encoding = Encoding.UTF8;
-                    text = client.DownloadString(BaseUrl + path + (query.Length > 0 ? "?" + query : ""));
-                }
+                // Under Mono a request sent on a kept-alive connection sometimes never sees its
+                // answer; each request gets a connection of its own.
+                HttpWebRequest request = (HttpWebRequest)WebRequest.Create(BaseUrl + path + (query.Length > 0 ? "?" + query : ""));
+                request.KeepAlive = false;
+                using (WebResponse response = request.GetResponse())
+                using (StreamReader reader = new StreamReader(response.GetResponseStream(), Encoding.UTF8))
+                    text = reader.ReadToEnd();
             }
             catch (WebException ex)
             {

@@ -23,6 +23,8 @@ namespace EveAPI
         private readonly List<BaseEntity> m_entities = new List<BaseEntity>();
         private readonly object m_updateLock = new object();
         private Timer m_timer;
+        private volatile bool m_stopped;
+        private SynchronizationContext m_context;
 
         /// <summary>Data that belongs to no entity (outposts), updated with each profile pass.</summary>
         public static GlobalDataset GlobalAPI { get { return m_global; } }
@@ -115,19 +117,26 @@ namespace EveAPI
         }
 
         /// <summary>
-        /// Updates at once on a pool thread, then every UpdateIntervalSeconds (appSetting).
+        /// Updates at once on a pool thread, then every UpdateIntervalSeconds (appSetting); each pass
+        /// raises ProfileUpdatedEvent on the thread that called TimerStart.
         /// </summary>
         public void TimerStart()
         {
             TimerStop();
+            m_stopped = false;
+            m_context = SynchronizationContext.Current;
             int seconds;
             if (!int.TryParse(ConfigurationManager.AppSettings["UpdateIntervalSeconds"], out seconds) || seconds <= 0)
                 seconds = 300;
             m_timer = new Timer(state => Update(), null, 0, seconds * 1000);
         }
 
+        /// <summary>
+        /// Stops the timer; a pass still running then raises no ProfileUpdatedEvent.
+        /// </summary>
         public void TimerStop()
         {
+            m_stopped = true;
             if (m_timer != null)
             {
                 m_timer.Dispose();
@@ -164,7 +173,12 @@ namespace EveAPI
             {
                 Monitor.Exit(m_updateLock);
             }
-            ProfileUpdatedEvent?.Invoke(this, EventArgs.Empty);
+            // The event reaches the thread that started the timer, where the pages live.
+            SendOrPostCallback raise = state => { if (!m_stopped) ProfileUpdatedEvent?.Invoke(this, EventArgs.Empty); };
+            if (m_context == null)
+                raise(null);
+            else
+                m_context.Post(raise, null);
         }
     }
 }

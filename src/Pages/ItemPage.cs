@@ -986,7 +986,8 @@ namespace EveMeep3Main.Pages
           {
 
             DataSourcePointList dspl = new DataSourcePointList();
-            dspl.DataSource = phist;
+            // A list: Mono's binding source resets the enumerator, which a sorted query refuses.
+            dspl.DataSource = phist.ToList();
             dspl.XDataMember = "date";
             dspl.YDataMember = "movement";
             BarItem myCurve =  historyGraph.GraphPane.AddBar("Movement", dspl, Color.Yellow);

@@ -32,6 +32,13 @@ namespace EveMeep3Main.UserControls
                 RecreateTabPages(control);
         }
 
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing && m_page != null)
+                m_page.Close();
+            base.Dispose(disposing);
+        }
+
         protected override void OnHandleCreated(EventArgs e)
         {
             base.OnHandleCreated(e);
