@@ -1,7 +1,9 @@
 using System;
 using System.Collections.Generic;
+using System.Diagnostics;
 using System.IO;
 using System.Linq;
+using System.Threading;
 
 using Core;
 using EveAPI;
@@ -10,11 +12,12 @@ using Xunit;
 namespace Tests
 {
     /// <summary>
-    /// Runs the stand-in API server on the tests' ApiBaseUrl port with the shipped data folder.
+    /// Runs the stand-in API server on the tests' ApiBaseUrl port with the shipped data folder, in
+    /// a process of its own, so that stopping it closes the port at once.
     /// </summary>
     public class ApiServerFixture : IDisposable
     {
-        private readonly ApiServer.Server m_server = new ApiServer.Server();
+        private Process m_server;
 
         public static string StubsFolder
         {
@@ -34,12 +37,22 @@ namespace Tests
 
         public void Start()
         {
-            m_server.Start(5124, Path.Combine(StubsFolder, "ApiServer", "data"));
+            string exe = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "ApiServer.exe");
+            string data = Path.Combine(StubsFolder, "ApiServer", "data");
+            m_server = Process.Start(new ProcessStartInfo("mono", "\"" + exe + "\" 5124 \"" + data + "\"")
+                { UseShellExecute = false, RedirectStandardOutput = true });
+            // It writes a line once it listens, then one for each request.
+            ManualResetEvent listening = new ManualResetEvent(false);
+            m_server.OutputDataReceived += (sender, e) => listening.Set();
+            m_server.BeginOutputReadLine();
+            listening.WaitOne(10000);
         }
 
         public void Stop()
         {
-            m_server.Stop();
+            m_server.Kill();
+            m_server.WaitForExit();
+            m_server.Dispose();
         }
 
         public void Dispose()

@@ -3,6 +3,9 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.IO;
 using System.Linq;
+using System.Net;
+using System.Net.Security;
+using System.Net.Sockets;
 using System.Text;
 using System.Text.RegularExpressions;
 
@@ -65,6 +68,41 @@ namespace Core
         /// The name of a station, solar system or region, looked up in that order; empty when the
         /// ID is none of them.
         /// </summary>
+        /// <summary>
+        /// The body that the address answers, whatever its status: the game's API sends its error
+        /// documents with error statuses. Read on a plain blocking connection, as under Mono a web
+        /// request now and then never sees the answer that has arrived. Throws WebException when
+        /// the server can't be reached.
+        /// </summary>
+        public static string DownloadText(string url)
+        {
+            Uri uri = new Uri(url);
+            try
+            {
+                using (TcpClient client = new TcpClient(uri.Host, uri.Port) { ReceiveTimeout = 100000 })
+                {
+                    Stream stream = client.GetStream();
+                    if (uri.Scheme == Uri.UriSchemeHttps)
+                    {
+                        SslStream ssl = new SslStream(stream);
+                        ssl.AuthenticateAsClient(uri.Host);
+                        stream = ssl;
+                    }
+                    byte[] request = Encoding.ASCII.GetBytes("GET " + uri.PathAndQuery + " HTTP/1.0\r\nHost: " + uri.Authority + "\r\n\r\n");
+                    stream.Write(request, 0, request.Length);
+                    string response = new StreamReader(stream, Encoding.UTF8).ReadToEnd();
+                    int body = response.IndexOf("\r\n\r\n");
+                    if (body < 0)
+                        throw new WebException("Incomplete answer from " + uri.Authority);
+                    return response.Substring(body + 4);
+                }
+            }
+            catch (Exception ex) when (ex is SocketException || ex is IOException)
+            {
+                throw new WebException(ex.Message, ex);
+            }
+        }
+
         public static string GetLocationName(long id)
         {
             EveDatabaseDataSet ds = CoreClass.EveDataset;

@@ -39,26 +39,12 @@ namespace EveAPI
             string text;
             try
             {
-                // Under Mono a request sent on a kept-alive connection sometimes never sees its
-                // answer; each request gets a connection of its own.
-                HttpWebRequest request = (HttpWebRequest)WebRequest.Create(BaseUrl + path + (query.Length > 0 ? "?" + query : ""));
-                request.KeepAlive = false;
-                using (WebResponse response = request.GetResponse())
-                using (StreamReader reader = new StreamReader(response.GetResponseStream(), Encoding.UTF8))
-                    text = reader.ReadToEnd();
+                text = Helpers.DownloadText(BaseUrl + path + (query.Length > 0 ? "?" + query : ""));
             }
             catch (WebException ex)
             {
-                // The API sends its error document with an HTTP error status.
-                text = null;
-                if (ex.Response != null)
-                    using (StreamReader reader = new StreamReader(ex.Response.GetResponseStream()))
-                        text = reader.ReadToEnd();
-                if (text == null || !text.Contains("<error"))
-                {
-                    Notify(sender, senderName, NotificationLog.NotificationLevel.Warn, name + ": " + ex.Message);
-                    return null;
-                }
+                Notify(sender, senderName, NotificationLog.NotificationLevel.Warn, name + ": " + ex.Message);
+                return null;
             }
 
             try

@@ -128,7 +128,16 @@ namespace EveAPI
             int seconds;
             if (!int.TryParse(ConfigurationManager.AppSettings["UpdateIntervalSeconds"], out seconds) || seconds <= 0)
                 seconds = 300;
-            m_timer = new Timer(state => Update(), null, 0, seconds * 1000);
+            // The first pass starts once the starting thread is idle again, with its pages in place.
+            SendOrPostCallback start = state =>
+            {
+                if (!m_stopped && m_timer == null)
+                    m_timer = new Timer(s => Update(), null, 0, seconds * 1000);
+            };
+            if (m_context == null)
+                start(null);
+            else
+                m_context.Post(start, null);
         }
 
         /// <summary>

@@ -451,14 +451,7 @@ namespace Pricing
             string baseUrl = (ConfigurationManager.AppSettings["ApiBaseUrl"] ?? "").TrimEnd('/');
             string url = string.Format("{0}/market/{1}.xml?typeID={2}&regionID={3}", baseUrl, what, typeID,
                 regionID == UniverseRegionID ? 0 : regionID);
-            // Under Mono a request sent on a kept-alive connection sometimes never sees its
-            // answer; each request gets a connection of its own.
-            HttpWebRequest request = (HttpWebRequest)WebRequest.Create(url);
-            request.KeepAlive = false;
-            XDocument doc;
-            using (WebResponse response = request.GetResponse())
-            using (StreamReader reader = new StreamReader(response.GetResponseStream()))
-                doc = XDocument.Parse(reader.ReadToEnd());
+            XDocument doc = XDocument.Parse(Helpers.DownloadText(url));
             XElement error = doc.Descendants("error").FirstOrDefault();
             if (error != null) throw new InvalidDataException(error.Value);
             return doc;
