@@ -4,6 +4,30 @@ using System.Data;
 namespace Core.Database
 {
     /// <summary>
+    /// Common part of the hand-written typed tables: the table name and the row factory.
+    /// </summary>
+    public abstract class TypedTable<TRow> : TypedTableBase<TRow> where TRow : DataRow
+    {
+        private readonly Func<DataRowBuilder, TRow> m_create;
+
+        protected TypedTable(string name, Func<DataRowBuilder, TRow> create)
+        {
+            TableName = name;
+            m_create = create;
+        }
+
+        protected override DataRow NewRowFromBuilder(DataRowBuilder builder)
+        {
+            return m_create(builder);
+        }
+
+        protected override Type GetRowType()
+        {
+            return typeof(TRow);
+        }
+    }
+
+    /// <summary>
     /// The static game data (item types, blueprints, regions, solar systems, stations), read with
     /// ReadXml from the data file that CoreClass names. Written by hand: only the tables, columns and
     /// finders the program uses.
@@ -28,18 +52,15 @@ namespace Core.Database
         }
 
         /// <summary>
-        /// Common part of the typed tables: the row factory and the columns. Key and name columns
+        /// The columns of these tables: key and name columns
         /// are XML attributes of a row element; descriptions are child elements so they can hold
         /// markup in CDATA.
         /// </summary>
-        public abstract class EveDataTable<TRow> : TypedTableBase<TRow> where TRow : DataRow
+        public abstract class EveDataTable<TRow> : TypedTable<TRow> where TRow : DataRow
         {
-            private readonly Func<DataRowBuilder, TRow> m_create;
-
             protected EveDataTable(string name, Func<DataRowBuilder, TRow> create)
+                : base(name, create)
             {
-                TableName = name;
-                m_create = create;
             }
 
             protected void AddColumn(string name, Type type, bool element = false)
@@ -50,16 +71,6 @@ namespace Core.Database
             protected TRow FindByKey(object key)
             {
                 return (TRow)Rows.Find(key);
-            }
-
-            protected override DataRow NewRowFromBuilder(DataRowBuilder builder)
-            {
-                return m_create(builder);
-            }
-
-            protected override Type GetRowType()
-            {
-                return typeof(TRow);
             }
         }
 

@@ -28,16 +28,13 @@ namespace Pricing
         }
 
         /// <summary>
-        /// Common part of the typed tables: the row factory and the columns.
+        /// The columns of these tables, and new rows.
         /// </summary>
-        public abstract class PricesDataTable<TRow> : TypedTableBase<TRow> where TRow : DataRow
+        public abstract class PricesDataTable<TRow> : Core.Database.TypedTable<TRow> where TRow : DataRow
         {
-            private readonly Func<DataRowBuilder, TRow> m_create;
-
             protected PricesDataTable(string name, Func<DataRowBuilder, TRow> create)
+                : base(name, create)
             {
-                TableName = name;
-                m_create = create;
             }
 
             /// <summary>
@@ -54,16 +51,6 @@ namespace Pricing
             protected TRow NewTypedRow()
             {
                 return (TRow)NewRow();
-            }
-
-            protected override DataRow NewRowFromBuilder(DataRowBuilder builder)
-            {
-                return m_create(builder);
-            }
-
-            protected override Type GetRowType()
-            {
-                return typeof(TRow);
             }
         }
 

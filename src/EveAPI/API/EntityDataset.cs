@@ -205,14 +205,11 @@ namespace EveAPI.API
     /// <summary>
     /// Common part of the API tables: the row factory, the columns and the row indexer.
     /// </summary>
-    public abstract class ApiTable<TRow> : TypedTableBase<TRow> where TRow : DataRow
+    public abstract class ApiTable<TRow> : Core.Database.TypedTable<TRow> where TRow : DataRow
     {
-        private readonly Func<DataRowBuilder, TRow> m_create;
-
         protected ApiTable(string name, Func<DataRowBuilder, TRow> create)
+            : base(name, create)
         {
-            TableName = name;
-            m_create = create;
         }
 
         /// <summary>Pairs of column name and type.</summary>
@@ -223,15 +220,5 @@ namespace EveAPI.API
         }
 
         public TRow this[int index] { get { return (TRow)Rows[index]; } }
-
-        protected override DataRow NewRowFromBuilder(DataRowBuilder builder)
-        {
-            return m_create(builder);
-        }
-
-        protected override Type GetRowType()
-        {
-            return typeof(TRow);
-        }
     }
 }
