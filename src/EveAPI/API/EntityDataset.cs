@@ -203,7 +203,7 @@ namespace EveAPI.API
     }
 
     /// <summary>
-    /// Common part of the API tables: the row factory, the columns and the row indexer.
+    /// The columns of the API tables and their row indexer.
     /// </summary>
     public abstract class ApiTable<TRow> : Core.Database.TypedTable<TRow> where TRow : DataRow
     {
