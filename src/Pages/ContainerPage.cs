@@ -26,8 +26,7 @@ namespace EveMeep3Main.Pages
             Controls.Add(contentsListView);
             Controls.Add(titleLabel);
 
-            EntityDataset.AssetsRow container = owner.API.Assets.FindByitemID(locationID);
-            titleLabel.Text = "Contents of " + (container != null ? TypeName(container.typeID) : locationID.ToString()) + " owned by " + owner.Name;
+            titleLabel.Text = "Contents of " + Assets.FindItemLocation(owner, locationID) + " owned by " + owner.Name;
 
             foreach (EntityDataset.AssetsRow ar in owner.API.Assets.Where(a => !a.IslocationIDNull() && a.locationID == locationID))
             {
