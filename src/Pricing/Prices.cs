@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Configuration;
 using System.Drawing;
 using System.Globalization;
 using System.IO;
@@ -448,8 +447,7 @@ namespace Pricing
         /// </summary>
         private static XDocument Download(string what, int typeID, long regionID)
         {
-            string baseUrl = (ConfigurationManager.AppSettings["ApiBaseUrl"] ?? "").TrimEnd('/');
-            string url = string.Format("{0}/market/{1}.xml?typeID={2}&regionID={3}", baseUrl, what, typeID,
+            string url = string.Format("{0}market/{1}.xml?typeID={2}&regionID={3}", EveAPI.ApiClient.BaseUrl, what, typeID,
                 regionID == UniverseRegionID ? 0 : regionID);
             XDocument doc = XDocument.Parse(Helpers.DownloadText(url));
             XElement error = doc.Descendants("error").FirstOrDefault();
