@@ -1,8 +1,10 @@
 using System;
 using System.Collections.Generic;
+using System.Configuration;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Threading;
 
 using Core;
@@ -202,6 +204,27 @@ namespace Tests
             Assert.Contains(seen, n => n.SenderName == "Outposts" && n.Level == NotificationLog.NotificationLevel.Warn);
             Assert.Equal(2, corp.API.MemberTracking.Rows.Count);
             Assert.Equal(5, corp.API.WalletJournal.Rows.Count);
+        }
+
+        [Fact]
+        public void Update_WithAFailedHandshakeWarnsAndKeepsTheRows()
+        {
+            Profile prof = LoadExample();
+            prof.Update();
+            // The settings the program reads: Mono's configuration system keeps the file it loaded.
+            object system = typeof(ConfigurationManager).GetProperty("ConfigurationSystem", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null);
+            Configuration config = (Configuration)system.GetType().GetField("cfg", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(system);
+            KeyValueConfigurationElement setting = config.AppSettings.Settings["ApiBaseUrl"];
+            string url = setting.Value;
+            // The tests' server speaks plain http: an https address fails its handshake.
+            setting.Value = url.Replace("http:", "https:");
+            List<NotificationLog.NotificationEventArgs> seen;
+            try { seen = Capture(prof.Update); }
+            finally { setting.Value = url; }
+
+            Assert.Contains(seen, n => n.SenderName == "Outposts" && n.Level == NotificationLog.NotificationLevel.Warn);
+            Assert.Contains(seen, n => n.SenderName == "Ada Miner" && n.Level == NotificationLog.NotificationLevel.Warn);
+            Assert.Equal(2, prof.GetEntity(90000001).API.Wallet.Rows.Count);
         }
 
         [Fact]

@@ -6,6 +6,7 @@ using System.Linq;
 using System.Net;
 using System.Net.Security;
 using System.Net.Sockets;
+using System.Security.Authentication;
 using System.Text;
 using System.Text.RegularExpressions;
 
@@ -16,9 +17,9 @@ namespace Core
     public static class Helpers
     {
         /// <summary>Pseudo region 1: the whole universe (all regions together).</summary>
-        private const long UniverseRegionID = 1;
+        public const long UniverseRegionID = 1;
         /// <summary>Pseudo region 2: the manual (contract) prices.</summary>
-        private const long ContractRegionID = 2;
+        public const long ContractRegionID = 2;
         private const string UniverseName = "Universe";
         private const string ContractName = "Contract";
 
@@ -59,20 +60,11 @@ namespace Core
             return row == null ? null : new MapRegions(row.regionID, row.regionName);
         }
 
-        public static MapRegions GetRegion(int id)
-        {
-            return GetRegion((long)id);
-        }
-
-        /// <summary>
-        /// The name of a station, solar system or region, looked up in that order; empty when the
-        /// ID is none of them.
-        /// </summary>
         /// <summary>
         /// The body that the address answers, whatever its status: the game's API sends its error
         /// documents with error statuses. Read on a plain blocking connection, as under Mono a web
         /// request now and then never sees the answer that has arrived. Throws WebException when
-        /// the server can't be reached.
+        /// the server can't be reached or its handshake fails.
         /// </summary>
         public static string DownloadText(string url)
         {
@@ -97,12 +89,16 @@ namespace Core
                     return response.Substring(body + 4);
                 }
             }
-            catch (Exception ex) when (ex is SocketException || ex is IOException)
+            catch (Exception ex) when (ex is SocketException || ex is IOException || ex is AuthenticationException)
             {
                 throw new WebException(ex.Message, ex);
             }
         }
 
+        /// <summary>
+        /// The name of a station, solar system or region, looked up in that order; empty when the
+        /// ID is none of them.
+        /// </summary>
         public static string GetLocationName(long id)
         {
             EveDatabaseDataSet ds = CoreClass.EveDataset;

@@ -57,13 +57,13 @@ namespace EveAPI
 
         /// <summary>
         /// Reads every table from the API. A table whose download fails keeps its rows; when the
-        /// balances fail (a wrong key, no server) the rest is not asked for.
+        /// balances fail (a wrong key, no server) the rest is not asked for, and false is returned.
         /// </summary>
-        internal virtual void Update()
+        internal virtual bool Update()
         {
             List<XElement> rows = GetRows("AccountBalance", Query);
             if (rows == null || !ApiClient.Replace(API.Wallet, this, Name, rows))
-                return;
+                return false;
 
             foreach (int key in API.Wallet.Select(w => w.accountKey).ToList())
             {
@@ -99,6 +99,7 @@ namespace EveAPI
                         r["locationID"] = (long)e.Parent.Parent.Attribute("itemID");
                 });
             }
+            return true;
         }
 
         private static void Flatten(IEnumerable<XElement> rows, List<XElement> all)
@@ -126,12 +127,14 @@ namespace EveAPI
     {
         protected override string Scope { get { return "corp"; } }
 
-        internal override void Update()
+        internal override bool Update()
         {
-            base.Update();
+            if (!base.Update())
+                return false;
             List<XElement> rows = GetRows("MemberTracking", Query);
             if (rows != null)
                 ApiClient.Replace(API.MemberTracking, this, Name, rows);
+            return true;
         }
     }
 }

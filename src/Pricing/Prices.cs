@@ -63,8 +63,6 @@ namespace Pricing
 
         public static event EventHandler<PriceChangedEventArgs> PriceChanged;
 
-        private const long UniverseRegionID = 1;
-        private const long ContractRegionID = 2;
         private const string FileName = "Prices.xml";
         /// <summary>
         /// Downloaded orders count as current for this long.
@@ -215,9 +213,9 @@ namespace Pricing
         /// </summary>
         public static decimal GetItemPrice(int typeID, long regionID)
         {
-            if (regionID == ContractRegionID)
+            if (regionID == Helpers.ContractRegionID)
             {
-                PricesDataSet.PricesTableRow manual = FindPriceRow(typeID, ContractRegionID);
+                PricesDataSet.PricesTableRow manual = FindPriceRow(typeID, Helpers.ContractRegionID);
                 return manual == null ? 0 : GetPrice(manual, DefaultBuyPrice);
             }
             try
@@ -242,7 +240,7 @@ namespace Pricing
                 .Select(o => o.regionID == 0 ? DefaultRegionID : o.regionID).Distinct().ToList();
             foreach (long regionID in regions)
             {
-                if (regionID != ContractRegionID && FindPriceRow(typeID, regionID) == null)
+                if (regionID != Helpers.ContractRegionID && FindPriceRow(typeID, regionID) == null)
                     GetItemPrice(typeID, regionID);
             }
         }
@@ -356,13 +354,13 @@ namespace Pricing
         {
             lock (PDataSet.PriceHistory)
             {
-                if (regionID == UniverseRegionID)
+                if (regionID == Helpers.UniverseRegionID)
                 {
                     rows = rows.GroupBy(r => r.date).Select(g =>
                     {
                         long movement = g.Sum(r => r.movement);
                         decimal average = movement == 0 ? g.Average(r => r.average) : g.Sum(r => r.average * r.movement) / movement;
-                        return NewHistoryRow(typeID, UniverseRegionID, g.Key, Math.Round(average, 2), g.Max(r => r.maximum), g.Min(r => r.minimum), movement);
+                        return NewHistoryRow(typeID, Helpers.UniverseRegionID, g.Key, Math.Round(average, 2), g.Max(r => r.maximum), g.Min(r => r.minimum), movement);
                     }).ToList();
                 }
                 foreach (PricesDataSet.PriceHistoryRow old in PDataSet.PriceHistory.Where(h => h.typeID == typeID && (regionID == 0 || h.regionID == regionID)).ToList())
@@ -397,7 +395,7 @@ namespace Pricing
                 row.BuyHigh = buy.LastOrDefault();
                 row.BuyLow = buy.FirstOrDefault();
                 row.BuyMedian = Median(buy);
-                row.BuyLast = regionID == UniverseRegionID && buy.Count > 0
+                row.BuyLast = regionID == Helpers.UniverseRegionID && buy.Count > 0
                     ? orders.Where(o => !o.bid).OrderByDescending(o => o.issued).First().price : 0;
                 row.SellMean = Mean(sell);
                 row.SellHigh = sell.LastOrDefault();
@@ -448,7 +446,7 @@ namespace Pricing
         private static XDocument Download(string what, int typeID, long regionID)
         {
             string url = string.Format("{0}market/{1}.xml?typeID={2}&regionID={3}", EveAPI.ApiClient.BaseUrl, what, typeID,
-                regionID == UniverseRegionID ? 0 : regionID);
+                regionID == Helpers.UniverseRegionID ? 0 : regionID);
             XDocument doc = XDocument.Parse(Helpers.DownloadText(url));
             XElement error = doc.Descendants("error").FirstOrDefault();
             if (error != null) throw new InvalidDataException(error.Value);
@@ -466,7 +464,7 @@ namespace Pricing
         /// </summary>
         private static bool InRegion(PricesDataSet.OrdersRow order, long regionID)
         {
-            return regionID == 0 || regionID == UniverseRegionID || (!order.IsregionIDNull() && order.regionID == regionID);
+            return regionID == 0 || regionID == Helpers.UniverseRegionID || (!order.IsregionIDNull() && order.regionID == regionID);
         }
 
         private static PricesDataSet.PriceHistoryRow NewHistoryRow(int typeID, long regionID, DateTime date, decimal average, decimal maximum, decimal minimum, long movement)
@@ -487,7 +485,7 @@ namespace Pricing
         /// </summary>
         private static PricesDataSet.PricesTableRow FindPriceRow(int typeID, long regionID)
         {
-            return PDataSet.PricesTable.FindByDataSourceIDRegionIDTypeID(regionID == ContractRegionID ? 0 : 1, regionID, typeID);
+            return PDataSet.PricesTable.FindByDataSourceIDRegionIDTypeID(regionID == Helpers.ContractRegionID ? 0 : 1, regionID, typeID);
         }
 
         private static decimal GetPrice(PricesDataSet.PricesTableRow row, PricingType pricingType)

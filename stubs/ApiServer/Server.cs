@@ -31,13 +31,6 @@ namespace ApiServer
             new Thread(Listen) { IsBackground = true }.Start();
         }
 
-        public void Stop()
-        {
-            if (m_listener != null)
-                m_listener.Close();
-            m_listener = null;
-        }
-
         private void Listen()
         {
             HttpListener listener = m_listener;
