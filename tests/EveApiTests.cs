@@ -14,7 +14,7 @@ using Xunit;
 namespace Tests
 {
     /// <summary>
-    /// Runs the stand-in API server on the tests' ApiBaseUrl port with the shipped data folder, in
+    /// Runs the stand-in API server on the port of the tests' ApiBaseUrl with the shipped data folder, in
     /// a process of its own, so that stopping it closes the port at once.
     /// </summary>
     public class ApiServerFixture : IDisposable
@@ -41,7 +41,8 @@ namespace Tests
         {
             string exe = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "ApiServer.exe");
             string data = Path.Combine(StubsFolder, "ApiServer", "data");
-            m_server = Process.Start(new ProcessStartInfo("mono", "\"" + exe + "\" 5124 \"" + data + "\"")
+            int port = new Uri(ConfigurationManager.AppSettings["ApiBaseUrl"]).Port;
+            m_server = Process.Start(new ProcessStartInfo("mono", "\"" + exe + "\" " + port + " \"" + data + "\"")
                 { UseShellExecute = false, RedirectStandardOutput = true });
             // It writes a line once it listens, then one for each request.
             ManualResetEvent listening = new ManualResetEvent(false);

@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 
@@ -10,9 +11,37 @@ using Xunit;
 
 namespace Tests
 {
-    public class StartTests : IClassFixture<ApiServerFixture>
+    /// <summary>
+    /// The program as Program.Main joins it: the main window, then a copy of the example profile
+    /// switched to against the tests' server, shown once its first update has reached the main page.
+    /// Disposing stops the profile's timer and closes every window it opened.
+    /// </summary>
+    public sealed class RunningProgram : IDisposable
     {
-        private static T Find<T>(Control parent) where T : Control
+        private const BindingFlags Any = BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public;
+
+        public MainForm Form { get; private set; }
+        public string ProfilePath { get; private set; }
+
+        public RunningProgram()
+        {
+            ProfilePath = Path.Combine(Path.GetTempPath(), "start-" + Guid.NewGuid().ToString("N") + ".xml");
+            File.Copy(Path.Combine(ApiServerFixture.StubsFolder, "example-profile.xml"), ProfilePath);
+            Form = new MainForm();
+            Form.Show();
+            Common.SwitchProfile(ProfilePath);
+            // The profile's first update reaches the page through the window's message loop.
+            ListView accounts = Field<ListView>(Page<MainPage>(), "accountsListView");
+            WaitFor(() => accounts.Items.Count >= 4);
+        }
+
+        /// <summary>The page of that type that the window shows, or null.</summary>
+        public T Page<T>() where T : Control
+        {
+            return Find<T>(Form);
+        }
+
+        public static T Find<T>(Control parent) where T : Control
         {
             foreach (Control c in parent.Controls)
             {
@@ -23,32 +52,98 @@ namespace Tests
             return null;
         }
 
+        public static T Field<T>(object o, string name)
+        {
+            return (T)o.GetType().GetField(name, Any).GetValue(o);
+        }
+
+        /// <summary>Calls a handler or a control's On... method as its event would.</summary>
+        public static void Call(object o, string method, params object[] args)
+        {
+            o.GetType().GetMethod(method, Any, null, args.Select(a => a.GetType()).ToArray(), null).Invoke(o, args);
+        }
+
+        /// <summary>Runs the window's message loop until the condition holds, ten seconds at most.</summary>
+        public static bool WaitFor(Func<bool> done)
+        {
+            for (int i = 0; i < 200; i++)
+            {
+                Application.DoEvents();
+                if (done())
+                    return true;
+                Thread.Sleep(50);
+            }
+            return done();
+        }
+
+        /// <summary>
+        /// Runs the action while a timer answers the first modal window it opens; returns that window.
+        /// </summary>
+        public static Form Answer(Action action, Action<Form> answer)
+        {
+            Form seen = null;
+            System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 200 };
+            timer.Tick += delegate
+            {
+                Form box = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Modal);
+                if (box == null || seen != null) return;
+                seen = box;
+                timer.Stop();
+                answer(box);
+            };
+            timer.Start();
+            try { action(); }
+            finally { timer.Dispose(); }
+            return seen;
+        }
+
+        public void Dispose()
+        {
+            if (Common.Profile != null)
+                Common.Profile.TimerStop();
+            foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f != Form).ToList())
+                f.Dispose();
+            Form.Close();
+            Form.Dispose();
+        }
+    }
+
+    public class StartTests : IClassFixture<ApiServerFixture>
+    {
         [Fact]
         public void SwitchProfile_FromAFile_ShowsItOnTheMainPageAndRemembersIt()
         {
-            string path = Path.Combine(Path.GetTempPath(), "start-" + Guid.NewGuid().ToString("N") + ".xml");
-            File.Copy(Path.Combine(ApiServerFixture.StubsFolder, "example-profile.xml"), path);
-            using (MainForm form = new MainForm())
+            using (RunningProgram program = new RunningProgram())
             {
-                form.Show();
-                Common.SwitchProfile(path);
-
                 Assert.Equal("Example", Common.Profile.Name);
                 Assert.Equal(Common.Profile.FilePath, EveMeep3Main.Properties.Settings.Default.DefaultProfilePath);
-                MainPage page = Find<MainPage>(form);
-                ListView accounts = page.Controls.Cast<Control>().SelectMany(c => c.Controls.Cast<Control>())
-                    .SelectMany(c => c.Controls.Cast<Control>()).SelectMany(c => c.Controls.Cast<Control>())
-                    .OfType<ListView>().First(lv => lv.Name == "accountsListView");
-                // The profile's first update reaches the page through the window's message loop.
-                for (int i = 0; i < 200 && accounts.Items.Count < 4; i++)
-                {
-                    Application.DoEvents();
-                    Thread.Sleep(50);
-                }
-                Common.Profile.TimerStop();
+                MainPage page = program.Page<MainPage>();
+
+                ListView accounts = RunningProgram.Field<ListView>(page, "accountsListView");
                 Assert.Equal(new[] { "Ada Miner", "Stand-in Industries" },
                     accounts.Groups.Cast<ListViewGroup>().Select(g => g.Header).ToArray());
-                Assert.Contains("1000 : Master Wallet", accounts.Items.Cast<ListViewItem>().Select(item => item.Text));
+                Assert.Equal(new[] { "1000 : Account", "1001 : Account" }, accounts.Groups[0].Items.Cast<ListViewItem>().Select(i => i.Text));
+                Assert.Equal(new[] { "1000 : Master Wallet", "1001 : Industry" }, accounts.Groups[1].Items.Cast<ListViewItem>().Select(i => i.Text));
+                Assert.Equal(12345678.90m.ToString("N2"), accounts.Groups[0].Items[0].SubItems[1].Text);
+                Assert.Equal(987654321m.ToString("N2"), accounts.Groups[1].Items[0].SubItems[1].Text);
+
+                // The first account is selected, and the chart draws its balances.
+                ZedGraph.ZedGraphControl chart = RunningProgram.Field<ZedGraph.ZedGraphControl>(page, "zedGraphControl1");
+                Assert.Equal(4, chart.GraphPane.CurveList.Single().Points.Count);
+
+                ListView jobs = RunningProgram.Field<ListView>(page, "industryListView");
+                ListViewItem wolf = jobs.Items.Cast<ListViewItem>().Single(i => i.Text == "Wolf Blueprint");
+                Assert.Equal(new[] { "Production", "2" }, new[] { wolf.SubItems[1].Text, wolf.SubItems[2].Text });
+                Assert.Equal("Bo Hauler", wolf.SubItems[4].Text);
+
+                ListView orders = RunningProgram.Field<ListView>(page, "ordersListView");
+                Assert.Contains("Tritanium", orders.Groups["buy"].Items.Cast<ListViewItem>().Select(i => i.Text));
+                ListViewItem rifter = orders.Groups["sell"].Items.Cast<ListViewItem>().Single(i => i.Text == "Rifter");
+                Assert.Equal(new[] { 450000m.ToString("N2"), "6/10", "Ada Miner", "The Forge" },
+                    rifter.SubItems.Cast<ListViewItem.ListViewSubItem>().Skip(1).Select(s => s.Text));
+
+                ListBox notes = RunningProgram.Field<ListBox>(page, "notifyListBox");
+                Assert.Contains(notes.Items.Cast<string>(), n => n.Contains("SwitchProfile - Profile Switched to Example"));
             }
         }
 
@@ -58,21 +153,10 @@ namespace Tests
             string path = Path.Combine(Path.GetTempPath(), "noprofile-" + Guid.NewGuid().ToString("N") + ".xml");
             File.WriteAllText(path, "this is no profile");
             EveAPI.Profile before = Common.Profile;
-            string dialog = null;
-            System.Windows.Forms.Timer closer = new System.Windows.Forms.Timer { Interval = 200 };
-            closer.Tick += delegate
-            {
-                Form box = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Modal);
-                if (box == null) return;
-                dialog = box.GetType().Name;
-                box.Close();
-                closer.Stop();
-            };
-            closer.Start();
 
-            Common.SwitchProfile(path);
+            Form dialog = RunningProgram.Answer(() => Common.SwitchProfile(path), box => box.Close());
 
-            Assert.Contains("MessageBox", dialog);
+            Assert.Contains("MessageBox", dialog.GetType().Name);
             Assert.Same(before, Common.Profile);
         }
     }
