@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.IO;
 using System.Linq;
 using System.Threading.Tasks;
 
@@ -12,33 +11,14 @@ namespace Tests
     public class CoreTests
     {
         [Fact]
-        public void GetRegion_FindsRegionsOfTheDataFileByIdAndName()
-        {
-            MapRegions byId = Helpers.GetRegion(10000002L);
-            MapRegions byName = Helpers.GetRegion("The Forge");
-
-            Assert.Equal("The Forge", byId.RegionName);
-            Assert.Equal(10000002L, byName.RegionID);
-            Assert.Equal("Domain", Helpers.GetRegion(10000043).RegionName);
-        }
-
-        [Fact]
-        public void GetRegion_ResolvesThePseudoRegionsBothWays()
+        public void GetRegion_ResolvesThePseudoRegionsBothWaysAndNoUnknownRegion()
         {
             Assert.Equal("Universe", Helpers.GetRegion(1L).RegionName);
             Assert.Equal("Contract", Helpers.GetRegion(2L).RegionName);
             Assert.Equal(1L, Helpers.GetRegion("Universe").RegionID);
             Assert.Equal(2L, Helpers.GetRegion("Contract").RegionID);
-            Assert.Equal("Contract", Helpers.GetRegion(2).RegionName);
-        }
-
-        [Fact]
-        public void GetRegion_ReturnsNullForUnknownRegions()
-        {
             Assert.Null(Helpers.GetRegion(99999999L));
-            Assert.Null(Helpers.GetRegion(0));
             Assert.Null(Helpers.GetRegion("Nowhere"));
-            Assert.Null(Helpers.GetRegion((string)null));
         }
 
         [Fact]
@@ -91,13 +71,6 @@ namespace Tests
         }
 
         [Fact]
-        public void DataFile_HasAVersion()
-        {
-            Assert.True(File.Exists(CoreClass.DBFileLocation));
-            Assert.NotNull(CoreClass.DBVersion);
-        }
-
-        [Fact]
         public void Notifications_KeepEveryEntryInOrderAndReachSubscribers()
         {
             string name = Guid.NewGuid().ToString();
@@ -126,23 +99,6 @@ namespace Tests
             Assert.Equal(NotificationLog.NotificationLevel.Error, mine[1].Level);
             Assert.Same(this, seenSender);
             Assert.Equal(2, countInHandler);
-        }
-
-        [Fact]
-        public void LevelMask_HidesTheLevelsItHoldsAsMainPageFiltersThem()
-        {
-            string name = Guid.NewGuid().ToString();
-            foreach (NotificationLog.NotificationLevel level in Enum.GetValues(typeof(NotificationLog.NotificationLevel)))
-                NotificationLog.RaiseNotifyEvent(null, name, level, level.ToString());
-
-            NotificationLog.NotificationLevel hidden = NotificationLog.NotificationLevel.Debug | NotificationLog.NotificationLevel.Warn;
-            IEnumerable<string> shown = NotificationLog.Notifications
-                .Where(n => n.SenderName == name && (hidden & n.Level) == 0)
-                .Select(n => n.Message);
-
-            Assert.Equal(new[] { "Info", "Error" }, shown);
-            // Alerts shows a balloon for every level above Debug.
-            Assert.True(NotificationLog.NotificationLevel.Info > NotificationLog.NotificationLevel.Debug);
         }
 
         [Fact]

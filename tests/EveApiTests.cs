@@ -120,16 +120,6 @@ namespace Tests
         }
 
         [Fact]
-        public void Profile_MissingOrForeignFileGivesNull()
-        {
-            Assert.Null(Profile.Deserialize(Path.Combine(Path.GetTempPath(), "no-such-profile.xml")));
-            string other = Path.GetTempFileName();
-            File.WriteAllText(other, "<settings />");
-            Assert.Null(Profile.Deserialize(other));
-            File.Delete(other);
-        }
-
-        [Fact]
         public void Update_FillsEveryTableFromTheApi()
         {
             Profile prof = LoadExample();

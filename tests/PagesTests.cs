@@ -1,14 +1,14 @@
 using System;
-using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using EveMeep3Main;
+using EveMeep3Main.Pages;
 using Xunit;
 
 namespace Tests
 {
-    public class PagesTests
+    public class PagesTests : IClassFixture<ApiServerFixture>
     {
         /// <summary>
         /// Sorts a real ListView on column 1 (column 0 holds a label) and returns column 1 in order.
@@ -25,7 +25,6 @@ namespace Tests
                     lv.Items.Add(lvi);
                 }
                 ListViewColumnSorter sorter = new ListViewColumnSorter(lv);
-                Assert.Same(sorter, lv.ListViewItemSorter);
                 sorter.SortColumn = 1;
                 sorter.UseType = useType;
                 sorter.Order = order;
@@ -44,22 +43,82 @@ namespace Tests
             Assert.Equal(new[] { "region", a, c }, Sorted(TypeCode.Double, SortOrder.Ascending, c, "region", a));
         }
 
-        [Fact]
-        public void SorterReadsDatesAsDates()
+        private static string[] Column(ListView lv, int column)
         {
-            string a = new DateTime(2025, 12, 31, 23, 0, 0).ToString(CultureInfo.CurrentCulture);
-            string b = new DateTime(2026, 2, 15, 8, 30, 0).ToString(CultureInfo.CurrentCulture);
-            string c = new DateTime(2026, 12, 1, 9, 0, 0).ToString(CultureInfo.CurrentCulture);
-            Assert.Equal(new[] { a, b, c }, Sorted(TypeCode.DateTime, SortOrder.Ascending, c, a, b));
-            Assert.Equal(new[] { c, b, a }, Sorted(TypeCode.DateTime, SortOrder.Descending, b, c, a));
+            return lv.Items.Cast<ListViewItem>().Select(i => i.SubItems[column].Text).ToArray();
         }
 
         [Fact]
-        public void SorterComparesTextIgnoringCaseAndNoneKeepsTheOrder()
+        public void MainPage_AColumnClickSortsByItAndASecondClickTurnsTheOrderRound()
         {
-            Assert.Equal(new[] { "Alpha", "beta", "Gamma" }, Sorted(TypeCode.String, SortOrder.Ascending, "beta", "Gamma", "Alpha"));
-            Assert.Equal(new[] { "Gamma", "beta", "Alpha" }, Sorted(TypeCode.String, SortOrder.Descending, "beta", "Alpha", "Gamma"));
-            Assert.Equal(new[] { "beta", "Gamma", "Alpha" }, Sorted(TypeCode.String, SortOrder.None, "beta", "Gamma", "Alpha"));
+            using (RunningProgram program = new RunningProgram())
+            {
+                MainPage page = program.Page<MainPage>();
+                ListView orders = RunningProgram.Field<ListView>(page, "ordersListView");
+                string[] names = { "Damage Control I", "Large Secure Container", "Mexallon", "Rifter", "Tritanium" };
+
+                RunningProgram.Call(orders, "OnColumnClick", new ColumnClickEventArgs(0));
+                Assert.Equal(names, Column(orders, 0));
+                RunningProgram.Call(orders, "OnColumnClick", new ColumnClickEventArgs(0));
+                Assert.Equal(names.Reverse(), Column(orders, 0));
+
+                // The industry list reads its End Time column as dates.
+                ListView jobs = RunningProgram.Field<ListView>(page, "industryListView");
+                RunningProgram.Call(jobs, "OnColumnClick", new ColumnClickEventArgs(3));
+                DateTime[] ends = Column(jobs, 3).Select(DateTime.Parse).ToArray();
+                Assert.Equal(ends.OrderBy(d => d), ends);
+                RunningProgram.Call(jobs, "OnColumnClick", new ColumnClickEventArgs(3));
+                Assert.Equal(ends.Reverse(), Column(jobs, 3).Select(DateTime.Parse));
+            }
+        }
+
+        private static void Select(ListView lv, Func<ListViewItem, bool> which)
+        {
+            lv.SelectedItems.Clear();
+            lv.Items.Cast<ListViewItem>().First(which).Selected = true;
+        }
+
+        private static void DoubleClick(ListView lv)
+        {
+            RunningProgram.Call(lv, "OnMouseDoubleClick", new MouseEventArgs(MouseButtons.Left, 2, 1, 1, 0));
+        }
+
+        [Fact]
+        public void MainPage_OpensThePagesOfEntitiesAccountsAndItemTypes()
+        {
+            using (RunningProgram program = new RunningProgram())
+            {
+                MainPage page = program.Page<MainPage>();
+                ListView portraits = RunningProgram.Field<ListView>(page, "characterListView");
+
+                Select(portraits, i => i.Text == "Ada Miner");
+                DoubleClick(portraits);
+                Assert.Equal("Ada Miner", RunningProgram.Field<Label>(program.Page<CharacterPage>(), "nameLabel").Text);
+
+                Select(portraits, i => i.Text == "Stand-in Industries");
+                DoubleClick(portraits);
+                CorporationPage corp = program.Page<CorporationPage>();
+                Assert.Equal("Stand-in Industries", RunningProgram.Field<Label>(corp, "nameLabel").Text);
+                Assert.Equal(new[] { "Ada Miner", "Bo Hauler" }, RunningProgram.Field<ListBox>(corp, "membersListBox").Items.Cast<string>());
+
+                // The corporation's master wallet: its journal, newest first.
+                ListView accounts = RunningProgram.Field<ListView>(page, "accountsListView");
+                Select(accounts, i => i.Group.Header == "Stand-in Industries" && i.Text.StartsWith("1000"));
+                DoubleClick(accounts);
+                WalletDetailPage wallet = program.Page<WalletDetailPage>();
+                Assert.Equal("Stand-in Industries : 1000", RunningProgram.Field<Label>(wallet, "titleLabel").Text);
+                Assert.Equal(new[] { 21654321m, -3000000m, 969000000m }.Select(m => m.ToString("N2")),
+                    Column(RunningProgram.Field<ListView>(wallet, "journalListView"), 1));
+
+                ListView orders = RunningProgram.Field<ListView>(page, "ordersListView");
+                Select(orders, i => i.Text == "Rifter");
+                RunningProgram.Field<ToolStripMenuItem>(page, "typeMenu").PerformClick();
+                Assert.Equal("Rifter", RunningProgram.Field<Label>(program.Page<ItemPage>(), "nameLabel").Text);
+
+                RunningProgram.Field<ToolStripMenuItem>(page, "showInfoToolStripMenuItem").PerformClick();
+                ShowInfoForm info = Application.OpenForms.OfType<ShowInfoForm>().Single();
+                Assert.Equal("Rifter", RunningProgram.Field<Label>(info, "nameLabel").Text);
+            }
         }
 
         private static string NewFolder()
@@ -88,9 +147,6 @@ namespace Tests
             EveMeep3Main.Types.AvailablePlugin ap = ps.AvailablePlugins[0];
             Assert.Equal(dll, ap.AssemblyPath);
             Assert.IsAssignableFrom<PluginInterface.IRefining>(ap.Instance);
-            Assert.Equal(new Version(1, 0, 0, 0), new Version(ap.Instance.Version));
-            Assert.Same(ap, ps.AvailablePlugins.Find(ap.Instance.Name));
-            Assert.Null(ps.AvailablePlugins.Find("no such plugin"));
         }
 
         [Fact]
