@@ -1,175 +1,327 @@
 using System;
 using System.Collections.Generic;
+using System.Data;
+using System.Drawing;
+using System.IO;
 using System.Linq;
+using System.Windows.Forms;
 using System.Xml.Linq;
 
+using EveMeep3Main;
+using EveMeep3Main.Pages;
+using EveMeep3Main.UserControls;
 using Pricing;
 using Xunit;
 
 namespace Tests
 {
     /// <summary>
-    /// Each test uses its own type IDs, so the shared static PDataSet holds no rows of another test.
+    /// Market downloads go to the tests' server. The price data is static and shared, so each test
+    /// puts it back as it found it.
     /// </summary>
-    public class PricingTests
+    public class PricingTests : IClassFixture<ApiServerFixture>, IDisposable
     {
+        private readonly ApiServerFixture m_server;
+        private readonly DataSet m_saved = Data.Copy();
+        private readonly long m_defaultRegion = Prices.DefaultRegionID;
+        private readonly List<long> m_regions = Prices.GetPriceDefaultRegions();
+
+        public PricingTests(ApiServerFixture server)
+        {
+            m_server = server;
+        }
+
+        /// <summary>Puts back the price data and the regions.</summary>
+        public void Dispose()
+        {
+            Data.Clear();
+            Data.Merge(m_saved);
+            Data.AcceptChanges();
+            Prices.DefaultRegionID = m_defaultRegion;
+            Prices.SetPriceDefaultRegions(m_regions);
+        }
+
         private static PricesDataSet Data { get { return Prices.PDataSet; } }
 
         /// <summary>
-        /// A market document in the server's format; each order is (bid, price, issued day).
+        /// The rows of the server's market/orders.xml or history.xml that it answers for the type in
+        /// the region (0: every region).
         /// </summary>
-        private static List<PricesDataSet.OrdersRow> Orders(int typeID, long regionID, params object[] orders)
+        private static List<XElement> StandIn(string what, int typeID, long regionID)
         {
-            XElement rowset = new XElement("rowset", new XAttribute("name", "orders"));
-            for (int i = 0; i < orders.Length; i += 3)
-                rowset.Add(new XElement("row", new XAttribute("orderID", typeID * 100L + i), new XAttribute("typeID", typeID),
-                    new XAttribute("regionID", regionID), new XAttribute("stationID", 60003760), new XAttribute("solarSystemID", 30000142),
-                    new XAttribute("bid", orders[i]), new XAttribute("price", orders[i + 1]), new XAttribute("volEntered", 100),
-                    new XAttribute("volRemaining", 50), new XAttribute("range", 32767),
-                    new XAttribute("issued", string.Format("2026-12-{0:00} 10:00:00", orders[i + 2])), new XAttribute("duration", 90)));
-            return Prices.ParseOrders(new XDocument(new XElement("eveapi", new XElement("result", rowset))));
+            return XDocument.Load(Path.Combine(ApiServerFixture.StubsFolder, "ApiServer", "data", "market", what + ".xml"))
+                .Descendants("row").Where(r => (int)r.Attribute("typeID") == typeID
+                    && (regionID == 0 || (long)r.Attribute("regionID") == regionID)).ToList();
         }
 
-        private static PricesDataSet.PricesTableRow AddPriceRow(int typeID, long regionID, int dataSourceID, decimal sellMedian, decimal buildCost = 0)
+        /// <summary>The sorted prices of the buy (bid 1) or the sell (bid 0) orders.</summary>
+        private static decimal[] PricesOf(IEnumerable<XElement> orders, int bid)
         {
-            PricesDataSet.PricesTableRow row = Data.PricesTable.NewPricesTableRow();
-            row.TypeID = typeID;
-            row.RegionID = regionID;
-            row.DataSourceID = dataSourceID;
-            row.SellMedian = sellMedian;
-            row.BuildCost = buildCost;
-            row.LastUpdated = DateTime.UtcNow;
-            Data.PricesTable.AddPricesTableRow(row);
-            return row;
+            return orders.Where(o => (int)o.Attribute("bid") == bid).Select(o => (decimal)o.Attribute("price")).OrderBy(p => p).ToArray();
         }
 
-        private static void AddSelection(int typeID, string name, int priority, long regionID, PricingType pricingType)
+        private static IEnumerable<long> OrderIDs(int typeID, Func<PricesDataSet.OrdersRow, bool> which)
         {
-            PricesDataSet.ItemTypeDefaultsRow row = Data.ItemTypeDefaults.NewItemTypeDefaultsRow();
-            row.typeID = typeID;
-            row.name = name;
-            row.priority = priority;
-            row.regionID = regionID;
-            row.pricingType = (int)pricingType;
-            Data.ItemTypeDefaults.AddItemTypeDefaultsRow(row);
+            return Data.Orders.Where(o => o.typeID == typeID && which(o)).Select(o => o.orderID).OrderBy(id => id);
+        }
+
+        private static IEnumerable<long> OrderIDs(IEnumerable<XElement> orders)
+        {
+            return orders.Select(o => (long)o.Attribute("orderID")).OrderBy(id => id);
         }
 
         [Fact]
-        public void PriceRow_IsComputedFromBuyAndSellOrders()
+        public void PriceRow_IsComputedFromTheDownloadedBuyAndSellOrders()
         {
-            // bid 1 is a buy order in the market data; it is stored with bid false.
-            List<PricesDataSet.OrdersRow> orders = Orders(900001, 10000043,
-                1, "10.00", 5, 1, "12.00", 9, 1, "11.00", 7,
-                0, "20.00", 3, 0, "26.00", 4, 0, "21.00", 5, 0, "30.00", 6);
-            Assert.Equal(3, orders.Count(o => !o.bid));
+            List<XElement> forge = StandIn("orders", 34, 10000002);
+            decimal[] buy = PricesOf(forge, 1), sell = PricesOf(forge, 0);
+            Assert.Equal(new[] { 5, 4 }, new[] { buy.Length, sell.Length });
 
-            decimal answer = Prices.StorePrice(900001, 10000043, orders);
-            PricesDataSet.PricesTableRow row = Data.PricesTable.FindByDataSourceIDRegionIDTypeID(1, 10000043, 900001);
-            Assert.Equal(new[] { 11m, 12m, 10m, 11m, 0m }, new[] { row.BuyMean, row.BuyHigh, row.BuyLow, row.BuyMedian, row.BuyLast });
-            // Even count: the median is the mean of the middle two (21 and 26).
-            Assert.Equal(new[] { 24.25m, 30m, 20m, 23.5m }, new[] { row.SellMean, row.SellHigh, row.SellLow, row.SellMedian });
+            decimal answer = Prices.GetItemPrice(34, 10000002L);
+            PricesDataSet.PricesTableRow row = Data.PricesTable.FindByDataSourceIDRegionIDTypeID(1, 10000002, 34);
+            Assert.Equal(new[] { Math.Round(buy.Average(), 2), buy[4], buy[0], buy[2], 0m },
+                new[] { row.BuyMean, row.BuyHigh, row.BuyLow, row.BuyMedian, row.BuyLast });
+            // An even count: the median is the mean of the middle two.
+            Assert.Equal(new[] { Math.Round(sell.Average(), 2), sell[3], sell[0], (sell[1] + sell[2]) / 2 },
+                new[] { row.SellMean, row.SellHigh, row.SellLow, row.SellMedian });
             Assert.Equal(row.SellMedian, answer);
 
-            // Region 1 keeps Buy Last, the newest buy order's price; a second download updates the row.
-            Prices.StorePrice(900001, 1, orders);
-            Prices.StorePrice(900001, 1, orders.Where(o => o.price != 20m).ToList());
-            PricesDataSet.PricesTableRow universe = Data.PricesTable.FindByDataSourceIDRegionIDTypeID(1, 1, 900001);
-            Assert.Equal(12m, universe.BuyLast);
-            Assert.Equal(26m, universe.SellMedian);
-            Assert.Equal(1, Data.PricesTable.Count(r => r.TypeID == 900001 && r.RegionID == 1));
+            // Region 1 (Universe) takes every region's orders and keeps Buy Last, the newest buy
+            // order's price; a second download updates its row.
+            List<XElement> all = StandIn("orders", 34, 0);
+            decimal universeAnswer = Prices.GetItemPrice(34, 1L);
+            Assert.Equal(universeAnswer, Prices.GetItemPrice(34, 1L));
+            PricesDataSet.PricesTableRow universe = Data.PricesTable.FindByDataSourceIDRegionIDTypeID(1, 1, 34);
+            XElement newest = all.Where(o => (int)o.Attribute("bid") == 1).OrderBy(o => (string)o.Attribute("issued")).Last();
+            Assert.Equal(new[] { (decimal)newest.Attribute("price"), PricesOf(all, 1).Max(), PricesOf(all, 0).Min(), universeAnswer },
+                new[] { universe.BuyLast, universe.BuyHigh, universe.SellLow, universe.SellMedian });
         }
 
         [Fact]
         public void DefaultSelection_PrefersTypeRowsThenTypeZeroWithRegionZeroAsDefaultRegion()
         {
-            long defaultRegion = Prices.DefaultRegionID;
+            Prices.DefaultRegionID = 10000043;
+            // Columns: TypeID, RegionID, DataSourceID, then the prices up to SellMedian.
+            Data.PricesTable.Rows.Add(900002, 10000043L, 1, 0m, 0m, 0m, 0m, 0m, 0m, 0m, 0m, 7m);
+            Data.PricesTable.Rows.Add(900002, 10000002L, 1, 0m, 0m, 0m, 0m, 0m, 0m, 0m, 0m, 9m);
+            // Type 0's built-in ask (region 0, sell median) reads the default region's row.
+            Assert.Equal(7m, Prices.GetItemPrice(900002, PricingDefault.VolumeDefaultAsk));
+
+            // A type row whose region has no price row gives way to the next one. Columns:
+            // typeID, priority, name, regionID, pricingType.
+            Data.ItemTypeDefaults.Rows.Add(900002, 0, "Volume Ask", 10000032L, (int)PricingType.sellMedian);
+            Assert.Equal(7m, Prices.GetItemPrice(900002, PricingDefault.VolumeDefaultAsk));
+            Data.ItemTypeDefaults.Rows.Add(900002, 1, "Volume Ask", 10000002L, (int)PricingType.sellMedian);
+            Assert.Equal(9m, Prices.GetItemPrice(900002, PricingDefault.VolumeDefaultAsk));
+            Assert.Equal(0m, Prices.GetItemPrice(900002, PricingDefault.unknown));
+        }
+
+        [Fact]
+        public void Downloads_WhileTheServerIsDown_AnswerMinusOneAndLeaveTheStoredRows()
+        {
+            Prices.GetItemPrice(35, 10000002L);
+            Prices.GetMarketOrders(35, 10000002, false);
+            Prices.LoadPriceHistory(35, 10000002);
+            Func<object[]> stored = () => new object[] { Data.PricesTable.FindByDataSourceIDRegionIDTypeID(1, 10000002, 35).ItemArray,
+                OrderIDs(35, o => true).ToArray(), Data.PriceHistory.Where(h => h.typeID == 35).Select(h => h.date).ToArray() };
+            object[] before = stored();
+            Assert.All(before, rows => Assert.NotEmpty((System.Collections.IEnumerable)rows));
+
+            m_server.Stop();
             try
             {
-                Prices.DefaultRegionID = 10000043;
-                AddPriceRow(900002, 10000043, 1, 7m);
-                AddPriceRow(900002, 10000002, 1, 9m);
-                // Type 0's built-in ask (region 0, sell median) reads the default region's row.
-                Assert.Equal(7m, Prices.GetItemPrice(900002, PricingDefault.VolumeDefaultAsk));
-
-                // A type row whose region has no price row gives way to the next one.
-                AddSelection(900002, "Volume Ask", 0, 10000032, PricingType.sellMedian);
-                Assert.Equal(7m, Prices.GetItemPrice(900002, PricingDefault.VolumeDefaultAsk));
-                AddSelection(900002, "Volume Ask", 1, 10000002, PricingType.sellMedian);
-                Assert.Equal(9m, Prices.GetItemPrice(900002, PricingDefault.VolumeDefaultAsk));
-
-                Assert.Equal(PricingDefault.VolumeDefaultBid, Prices.GetPricingDefaultValue("Volume Bid"));
-                Assert.Equal(PricingDefault.unknown, Prices.GetPricingDefaultValue("My own price"));
-                Assert.Equal(0m, Prices.GetItemPrice(900002, PricingDefault.unknown));
-                Assert.Equal(PricingType.sellLow, Prices.GetPricingTypeValue(Prices.GetPricingTypeString(PricingType.sellLow)));
-                Assert.Equal(PricingType.unknown, Prices.GetPricingTypeValue("Buy Cheap"));
+                Assert.Equal(-1m, Prices.GetItemPrice(35, 10000002L));
+                Prices.GetMarketOrders(35, 10000002, false);
+                Prices.LoadPriceHistory(35, 10000002);
+                // Region 2 (Contract) never downloads: without a manual row it answers 0.
+                Assert.Equal(0m, Prices.GetItemPrice(35, 2L));
             }
             finally
             {
-                Prices.DefaultRegionID = defaultRegion;
+                m_server.Start();
+            }
+            Assert.Equal(before, stored());
+        }
+
+        [Fact]
+        public void Orders_ReplaceTheTypesOrdersOfTheRegionAndCountAsCachedForFiveMinutes()
+        {
+            // Older orders of the type (orderID, typeID, regionID) in The Forge and in Heimatar.
+            Data.Orders.Rows.Add(1L, 34, 10000002L);
+            Data.Orders.Rows.Add(2L, 34, 10000030L);
+
+            Prices.GetMarketOrders(34, 10000002, false);
+            Assert.Equal(OrderIDs(StandIn("orders", 34, 10000002)), OrderIDs(34, o => o.regionID == 10000002));
+            Assert.Equal(new[] { 2L }, OrderIDs(34, o => o.regionID == 10000030));
+            Assert.True(Prices.OrdersCached(34, 10000002));
+            Assert.False(Prices.OrdersCached(34, 10000032));
+            Data.OrdersCacheTime.Single(c => c.typeID == 34 && c.regionID == 10000002).lastUpdated = DateTime.UtcNow.AddMinutes(-6);
+            Assert.False(Prices.OrdersCached(34, 10000002));
+
+            // Region 0 (All) replaces the type's orders in every region and stamps each region
+            // they are in.
+            Prices.GetMarketOrders(34, 0, false);
+            Assert.Equal(OrderIDs(StandIn("orders", 34, 0)), OrderIDs(34, o => true));
+            Assert.True(Prices.OrdersCached(34, 10000002));
+            Assert.True(Prices.OrdersCached(34, 10000032));
+        }
+
+        [Fact]
+        public void History_ReplacesTheTypesDaysInTheRegionAndRegionOneMergesTheRegions()
+        {
+            // Older days (typeID, regionID, date, average, maximum, minimum, movement).
+            Data.PriceHistory.Rows.Add(34, 10000002L, new DateTime(2020, 1, 1), 1m, 1m, 1m, 1L);
+            Data.PriceHistory.Rows.Add(34, 10000043L, new DateTime(2020, 1, 1), 1m, 1m, 1m, 1L);
+            Func<long, IEnumerable<string>> days = region => Data.PriceHistory.Where(h => h.typeID == 34 && h.regionID == region)
+                .Select(h => h.date.ToString("yyyy-MM-dd")).OrderBy(d => d);
+
+            Prices.LoadPriceHistory(34, 10000002);
+            Assert.Equal(StandIn("history", 34, 10000002).Select(h => (string)h.Attribute("date")).OrderBy(d => d), days(10000002));
+            Assert.Equal(new[] { "2020-01-01" }, days(10000043));
+
+            // Region 1 adds up each day of every region: movement summed, average weighted by it.
+            Prices.LoadPriceHistory(34, 1);
+            List<XElement> all = StandIn("history", 34, 0);
+            Assert.Equal(all.Select(h => (string)h.Attribute("date")).Distinct().OrderBy(d => d), days(1));
+            XElement[] day = all.GroupBy(h => (string)h.Attribute("date")).OrderByDescending(g => g.Count()).First().ToArray();
+            Assert.True(day.Length > 1);
+            long movement = day.Sum(h => (long)h.Attribute("movement"));
+            PricesDataSet.PriceHistoryRow merged = Data.PriceHistory.Single(h => h.typeID == 34 && h.regionID == 1
+                && h.date.ToString("yyyy-MM-dd") == (string)day[0].Attribute("date"));
+            Assert.Equal(new[] { Math.Round(day.Sum(h => (decimal)h.Attribute("average") * (long)h.Attribute("movement")) / movement, 2),
+                day.Max(h => (decimal)h.Attribute("maximum")), day.Min(h => (decimal)h.Attribute("minimum")), movement },
+                new[] { merged.average, merged.maximum, merged.minimum, merged.movement });
+        }
+
+        /// <summary>Clicks the cell of the row named so, at the point the mouse would.</summary>
+        private static void ClickCell(ListView list, string row, int column)
+        {
+            Rectangle bounds = Item(list, row).Bounds;
+            int x = list.Columns.Cast<ColumnHeader>().Take(column).Sum(c => c.Width) + list.Columns[column].Width / 2;
+            RunningProgram.Call(list, "OnMouseClick", new MouseEventArgs(MouseButtons.Left, 1, x, bounds.Y + bounds.Height / 2, 0));
+        }
+
+        private static ListViewItem Item(ListView list, string row)
+        {
+            return list.Items.Cast<ListViewItem>().Single(i => i.Text == row);
+        }
+
+        private static string[] Cells(ListView list, string row)
+        {
+            return Item(list, row).SubItems.Cast<ListViewItem.ListViewSubItem>().Select(s => s.Text).ToArray();
+        }
+
+        private static string[] Rows(ListView list)
+        {
+            return list.Items.Cast<ListViewItem>().Select(i => i.Text).ToArray();
+        }
+
+        [Fact]
+        public void PriceTab_DownloadsAddsEditsAndRemovesPricesAndAppliesDefaultSelections()
+        {
+            const int wolf = 11371;
+            using (RunningProgram program = new RunningProgram())
+            {
+                ((AssetsPage)MainForm.SwitchPage(typeof(AssetsPage))).DisplayItemPage(wolf);
+                ItemPage item = program.Page<ItemPage>();
+                PriceInformation tab = RunningProgram.Field<PriceInformation>(item, "priceInformation1");
+                RunningProgram.Field<TabControl>(item, "ItemTabControl").SelectedTab = (TabPage)tab.Parent;
+                ListView prices = RunningProgram.Field<ListView>(tab, "PricesListView");
+                ToolStripItemCollection tools = RunningProgram.Field<ToolStrip>(tab, "toolStrip3").Items;
+                // Opening the page downloaded the default region's prices.
+                Assert.True(RunningProgram.WaitFor(() => Rows(prices).SequenceEqual(new[] { "The Forge" })));
+
+                RunningProgram.Field<ToolStripComboBox>(tab, "priceRegionSelectComboBox").SelectedItem = "Universe";
+                tools["downloadPriceBt"].PerformClick();
+                List<XElement> orders = StandIn("orders", wolf, 0);
+                decimal b = PricesOf(orders, 1).Single();
+                decimal[] sold = PricesOf(orders, 0);
+                string[] universe = new[] { b, b, b, b, b, sold.Average(), sold[1], sold[0], sold.Average(), 0m }.Select(m => m.ToString("N2")).ToArray();
+                Assert.Equal(new[] { "The Forge", "Universe" }, Rows(prices));
+                Assert.Equal(universe, Cells(prices, "Universe").Skip(1).Take(10));
+
+                // With the Universe row selected, the manual price copies it into the Contract row.
+                ClickCell(prices, "Universe", 0);
+                tools["AddManualBt"].PerformClick();
+                Assert.Equal(new[] { "Contract", "The Forge", "Universe" }, Rows(prices));
+                universe[4] = "";
+                Assert.Equal(universe, Cells(prices, "Contract").Skip(1).Take(10));
+
+                // A cell of the Contract row opens an edit box over it; Enter stores the value.
+                ClickCell(prices, "Contract", 10);
+                TextBox edit = RunningProgram.Field<TextBox>(tab, "priceEditBox");
+                Assert.True(edit.Visible);
+                edit.Text = 1234.5m.ToString();
+                RunningProgram.Call(edit, "OnKeyPress", new KeyPressEventArgs('\r'));
+                Assert.Equal(1234.5m.ToString("N2"), Cells(prices, "Contract")[10]);
+                Assert.Equal(1234.5m, Data.PricesTable.FindByDataSourceIDRegionIDTypeID(0, 2, wolf).BuildCost);
+
+                ClickCell(prices, "Universe", 0);
+                tools["removePriceBt"].PerformClick();
+                Assert.Equal(new[] { "Contract", "The Forge" }, Rows(prices));
+                Assert.Null(Data.PricesTable.FindByDataSourceIDRegionIDTypeID(1, 1, wolf));
+
+                // The default selections start as type 0's.
+                ListView defaults = RunningProgram.Field<ListView>(tab, "defaultSelectionsListView");
+                Assert.Equal(new[] { "Volume Bid", "The Forge", "Buy Median" }, Cells(defaults, "Volume Bid"));
+                Action<string> click = button => RunningProgram.Field<Button>(tab, button).PerformClick();
+                foreach (string name in new[] { "Resale", "Scrap" })
+                {
+                    RunningProgram.Field<TextBox>(tab, "customPTEditBox").Text = name;
+                    click("addPriceTypeBt");
+                }
+                Item(defaults, "Scrap").Selected = true;
+                click("removePriceTypeBt");
+                Item(defaults, "Resale").Selected = true;
+                click("upBt");
+                Assert.Equal(new[] { "Volume Ask", "Resale", "Volume Bid" }, Rows(defaults));
+
+                // The Contract row's cost cell becomes the bid.
+                Item(defaults, "Volume Bid").Selected = true;
+                ClickCell(prices, "Contract", 10);
+                Button picker = RunningProgram.Field<Button>(tab, "defaultPricePicker");
+                Assert.Equal("assign \"Manual\" to Volume Bid", picker.Text);
+                picker.PerformClick();
+                Assert.Equal(new[] { "Volume Bid", "Contract", "Manual" }, Cells(defaults, "Volume Bid"));
+
+                click("defaultPTAcceptBt");
+                Assert.Equal(new[] { "Volume Ask 10000002 sellMedian", "Resale 10000002 sellMedian", "Volume Bid 2 manual" },
+                    Data.ItemTypeDefaults.Where(d => d.typeID == wolf).OrderBy(d => d.priority)
+                        .Select(d => d.name + " " + d.regionID + " " + (PricingType)d.pricingType));
+                Assert.Equal(1234.5m, Prices.GetItemPrice(wolf, PricingDefault.VolumeDefaultBid));
+
+                click("reset");
+                Assert.Empty(Data.ItemTypeDefaults.Where(d => d.typeID == wolf));
+                Assert.Equal(new[] { "Volume Ask", "Volume Bid" }, Rows(defaults));
             }
         }
 
         [Fact]
-        public void ManualRow_AnswersRegionTwoWithoutDownloadAndIsKeptByDownloads()
+        public void SavedPrices_AreReadBackAtTheNextStart()
         {
-            // Region 2 never downloads: no manual row answers 0, not the -1 of a failed download.
-            Assert.Equal(0m, Prices.GetItemPrice(900003, 2L));
-            AddPriceRow(900003, 2, 0, 123m, 50m);
-            Assert.Equal(123m, Prices.GetItemPrice(900003, 2L));
-
-            // A selection on the Contract region reads the manual row; manual is its cost column.
-            AddSelection(900003, "Volume Bid", 0, 2, PricingType.manual);
-            Assert.Equal(50m, Prices.GetItemPrice(900003, PricingDefault.VolumeDefaultBid));
-
-            Prices.StorePrice(900003, 10000002, Orders(900003, 10000002, 0, "99.00", 5));
-            Assert.Equal(123m, Data.PricesTable.FindByDataSourceIDRegionIDTypeID(0, 2, 900003).SellMedian);
-            Assert.NotEqual(0, Prices.GetColor(0));
-            Assert.Equal(0, Prices.GetColor(1));
-        }
-
-        [Fact]
-        public void Orders_ReplaceOlderRowsOfTheSameTypeAndRegion()
-        {
-            Prices.StoreOrders(900004, 10000002, Orders(900004, 10000002, 1, "1.00", 1, 0, "2.00", 1));
-            Prices.StoreOrders(900004, 10000043, Orders(900004, 10000043, 1, "3.00", 1));
-            Prices.StoreOrders(900004, 10000002, Orders(900004, 10000002, 0, "4.00", 2));
-
-            decimal[] prices = Data.Orders.Where(o => o.typeID == 900004).Select(o => o.price).OrderBy(p => p).ToArray();
-            Assert.Equal(new[] { 3m, 4m }, prices);
-            Assert.True(Prices.OrdersCached(900004, 10000002));
-            Assert.False(Prices.OrdersCached(900004, 10000032));
-
-            // Region 0 (All) replaces the type's orders in every region.
-            Prices.StoreOrders(900004, 0, Orders(900004, 10000032, 1, "5.00", 3));
-            Assert.Equal(new[] { 5m }, Data.Orders.Where(o => o.typeID == 900004).Select(o => o.price).ToArray());
-        }
-
-        [Fact]
-        public void History_ReplacesOlderRowsOfTheSameTypeAndRegion()
-        {
-            Func<long, int, decimal, long, PricesDataSet.PriceHistoryRow> day = (region, d, average, movement) =>
+            string path = Path.Combine(Core.CoreClass.Pathing.getDataPath(), "Prices.xml");
+            try
             {
-                PricesDataSet.PriceHistoryRow row = (PricesDataSet.PriceHistoryRow)Data.PriceHistory.NewRow();
-                row.typeID = 900005;
-                row.regionID = region;
-                row.date = new DateTime(2026, 12, d);
-                row.average = row.maximum = row.minimum = average;
-                row.movement = movement;
-                return row;
-            };
-            Prices.StoreHistory(900005, 10000002, new List<PricesDataSet.PriceHistoryRow> { day(10000002, 1, 10m, 1), day(10000002, 2, 11m, 1) });
-            Prices.StoreHistory(900005, 10000043, new List<PricesDataSet.PriceHistoryRow> { day(10000043, 1, 20m, 1) });
-            Prices.StoreHistory(900005, 10000002, new List<PricesDataSet.PriceHistoryRow> { day(10000002, 3, 12m, 1) });
+                Prices.DefaultRegionID = 10000043;
+                Prices.SetPriceDefaultRegions(new List<long> { 10000043, 10000030 });
+                Prices.GetItemPrice(2046, 10000043L);
+                object[] row = Data.PricesTable.FindByDataSourceIDRegionIDTypeID(1, 10000043, 2046).ItemArray;
+                Prices.SavePrices();
 
-            Assert.Equal(new[] { 3 }, Data.PriceHistory.Where(h => h.typeID == 900005 && h.regionID == 10000002).Select(h => h.date.Day).ToArray());
-            Assert.Equal(1, Data.PriceHistory.Count(h => h.typeID == 900005 && h.regionID == 10000043));
+                // The next run starts with the built-in values.
+                Prices.DefaultRegionID = 10000002;
+                Prices.SetPriceDefaultRegions(new List<long> { 10000002 });
+                Data.Clear();
+                Prices.LoadPrices();
 
-            // Region 1 merges the regions' days: movement added up, average weighted by movement.
-            Prices.StoreHistory(900005, 1, new List<PricesDataSet.PriceHistoryRow> { day(10000002, 4, 10m, 300), day(10000043, 4, 20m, 100) });
-            PricesDataSet.PriceHistoryRow universe = Data.PriceHistory.Single(h => h.typeID == 900005 && h.regionID == 1);
-            Assert.Equal(400, universe.movement);
-            Assert.Equal(12.5m, universe.average);
-            Assert.Equal(20m, universe.maximum);
+                Assert.Equal(10000043, Prices.DefaultRegionID);
+                Assert.Equal(new[] { 10000043L, 10000030L }, Prices.GetPriceDefaultRegions());
+                Assert.Equal(row, Data.PricesTable.FindByDataSourceIDRegionIDTypeID(1, 10000043, 2046).ItemArray);
+            }
+            finally
+            {
+                File.Delete(path);
+            }
         }
     }
 }
