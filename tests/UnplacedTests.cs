@@ -21,7 +21,7 @@ namespace Tests
 {
     /// <summary>
     /// Parts the program places nowhere (Timeline, StandingComparer, Component's update), the
-    /// components file written at start, and the RegionBox dialog the item page opens.
+    /// components file written at start, and the RegionBox dialog in the mode that picks several regions.
     /// </summary>
     public class UnplacedTests : IClassFixture<ApiServerFixture>
     {
@@ -299,40 +299,21 @@ namespace Tests
         }
 
         [Fact]
-        public void RegionBox_DefaultMultiAndRemoveModes()
+        public void RegionBox_InMultiModeAddsThePickedRegionsToTheSelectedOnes()
         {
-            long oldDefault = Prices.DefaultRegionID;
             List<long> oldRegions = Prices.GetPriceDefaultRegions();
             try
             {
-                // Default region: picking another one replaces it.
-                Prices.DefaultRegionID = 10000002;
-                RegionBox rb = new RegionBox();
-                rb.Initialize(true);
-                Assert.Equal(new[] { "The Forge" }, rb.GetDefaultPriceRegions());
-                RunDialog(rb, "regionsLB", new[] { "Domain" }, "addSelectedRegionButton");
-                Assert.True(rb.regionsChanged);
-                Assert.Equal(new[] { "Domain" }, rb.GetDefaultPriceRegions());
-
-                // Multi: the picked regions join the selected ones.
                 Prices.SetPriceDefaultRegions(new List<long> { 10000002 });
-                rb = new RegionBox();
+                RegionBox rb = new RegionBox();
                 rb.Initialize(false);
                 RunDialog(rb, "regionsLB", new[] { "Domain", "Universe" }, "addSelectedRegionButton");
+                Assert.True(rb.regionsChanged);
                 Assert.Equal(new[] { "Domain", "The Forge", "Universe" }, rb.GetDefaultPriceRegions());
                 Assert.Equal(new List<long> { 10000043, 10000002, 1 }, rb.GetDefaultPriceRegions().Select(n => Helpers.GetRegion(n).RegionID).ToList());
-
-                // Remove: the loaded regions start selected; "<<" takes one out of them.
-                rb = new RegionBox();
-                rb.Initialize(new List<long> { 10000002, 10000043, 10000032 });
-                RunDialog(rb, "selectedRegionListbox", new[] { "Domain" }, "removeSelectedRegionButton");
-                Assert.True(rb.regionsChanged);
-                Assert.Equal(new[] { "Sinq Laison", "The Forge" }, rb.GetDefaultPriceRegions());
-                Assert.False(rb.IsInRegions("Domain"));
             }
             finally
             {
-                Prices.DefaultRegionID = oldDefault;
                 Prices.SetPriceDefaultRegions(oldRegions);
             }
         }

@@ -1,0 +1,212 @@
+using System;
+using System.Drawing;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+
+using EveMeep3Main;
+using EveMeep3Main.Pages;
+using Pricing;
+using Xunit;
+
+namespace Tests
+{
+    /// <summary>
+    /// The item page as the main page's "View Item Type" opens it: its assets, market orders and
+    /// price history, driven through its own controls.
+    /// </summary>
+    public class ItemPageTests : IClassFixture<ApiServerFixture>
+    {
+        /// <summary>Selects the type's row among the main page's orders and clicks "View Item Type".</summary>
+        private static ItemPage ViewItemType(RunningProgram program, string typeName)
+        {
+            MainPage main = program.Page<MainPage>();
+            ListView orders = RunningProgram.Field<ListView>(main, "ordersListView");
+            orders.SelectedItems.Clear();
+            orders.Items.Cast<ListViewItem>().First(i => i.Text == typeName).Selected = true;
+            RunningProgram.Field<ToolStripMenuItem>(main, "typeMenu").PerformClick();
+            ItemPage page = program.Page<ItemPage>();
+            Assert.Equal(typeName, RunningProgram.Field<Label>(page, "nameLabel").Text);
+            return page;
+        }
+
+        private static string[] Texts(ListViewItem row)
+        {
+            return row.SubItems.Cast<ListViewItem.ListViewSubItem>().Select(s => s.Text).ToArray();
+        }
+
+        [Fact]
+        public void Assets_ShowTheTypesRowsAndTotal_OpenTheContainerAndTheRefiningPlugin()
+        {
+            string built = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory,
+                "../../../../stubs/RefiningPlugin/bin/Debug/net48/RefiningPlugin.dll"));
+            string dir = Path.Combine(Path.GetTempPath(), "itemplugins-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(dir);
+            File.Copy(built, Path.Combine(dir, "RefiningPlugin.dll"));
+            Common.Plugins.FindPlugins(dir);
+            try
+            {
+                using (RunningProgram program = new RunningProgram())
+                {
+                    ItemPage page = ViewItemType(program, "Tritanium");
+                    ListView assets = RunningProgram.Field<ListView>(page, "assetListView");
+                    // Valued at the default region's (The Forge's) sell median: (5.39 + 5.50) / 2.
+                    string value = (50000 * 5.445m).ToString("N2");
+                    ListViewItem held = assets.Groups["Ada Miner"].Items.Cast<ListViewItem>().Single();
+                    Assert.Equal(new[] { "Large Secure Container", 50000.ToString("N0"), value }, Texts(held));
+                    Assert.Empty(assets.Groups["Stand-in Industries"].Items);
+                    Assert.Equal(new[] { "Total of all items", 50000.ToString("N0"), value },
+                        Texts(assets.Groups["Totals"].Items.Cast<ListViewItem>().Single()));
+
+                    // The plugin's entry in the asset menu opens its page in its own tab with the type.
+                    held.Selected = true;
+                    ContextMenuStrip menu = RunningProgram.Field<ContextMenuStrip>(page, "assetMenuStrip");
+                    menu.Items.Cast<ToolStripItem>().Single(i => i.Text == "Refining (stand-in)").PerformClick();
+                    TabControl tabs = RunningProgram.Field<TabControl>(program.Form, "pagesTabControl");
+                    Assert.Equal("Refining (stand-in)", tabs.SelectedTab.Text);
+                    Assert.Equal("Refining Tritanium", RunningProgram.Find<Label>(tabs.SelectedTab).Text);
+
+                    // "Open Parent" on a container's row shows, in the assets tab, what its station holds.
+                    page = ViewItemType(program, "Large Secure Container");
+                    assets = RunningProgram.Field<ListView>(page, "assetListView");
+                    assets.Groups["Ada Miner"].Items[0].Selected = true;
+                    RunningProgram.Field<ToolStripButton>(page, "openParentButton").PerformClick();
+                    ContainerPage contents = RunningProgram.Find<ContainerPage>(program.Page<AssetsPage>());
+                    Assert.Equal("Contents of Jita IV - Moon 4 - Caldari Navy Assembly Plant owned by Ada Miner",
+                        RunningProgram.Field<Label>(contents, "titleLabel").Text);
+                    Assert.Equal(new[] { "Large Secure Container", "Rifter" }, RunningProgram.Field<ListView>(contents, "contentsListView")
+                        .Items.Cast<ListViewItem>().Select(i => i.Text).OrderBy(t => t));
+                }
+            }
+            finally
+            {
+                Common.Plugins.FindPlugins(Path.Combine(dir, "none"));
+                Directory.Delete(dir, true);
+            }
+        }
+
+        /// <summary>Answers the RegionBox: selects the region in the list, clicks the button, then accepts.</summary>
+        private static void Pick(Form box, string list, string region, string button)
+        {
+            ListBox lb = RunningProgram.Field<ListBox>(box, list);
+            lb.SetSelected(lb.Items.IndexOf(region), true);
+            RunningProgram.Field<Button>(box, button).PerformClick();
+            RunningProgram.Field<Button>(box, "acceptBt").PerformClick();
+        }
+
+        [Fact]
+        public void Orders_DownloadRefreshRemoveRegionsAndConfigureTheDefaultRegion()
+        {
+            long oldDefault = Prices.DefaultRegionID;
+            try
+            {
+                using (RunningProgram program = new RunningProgram())
+                {
+                    ItemPage page = ViewItemType(program, "Rifter");
+                    ListView buy = RunningProgram.Field<ListView>(page, "buyListView");
+                    ListView sell = RunningProgram.Field<ListView>(page, "sellListView");
+                    ToolStripComboBox regions = RunningProgram.Field<ToolStripComboBox>(page, "regionSelectComboBox");
+                    // The regions of the rows shown (column 1).
+                    Func<ListView, string[]> shown = lv => lv.Items.Cast<ListViewItem>().Select(i => i.SubItems[1].Text)
+                        .Distinct().OrderBy(r => r).ToArray();
+                    // The user is on the "Market Orders" tab: its lists get their windows, so a download's
+                    // display comes back to this thread (Mono's InvokeRequired is false without a window).
+                    RunningProgram.Field<TabControl>(page, "ItemTabControl").SelectedTab = RunningProgram.Field<TabPage>(page, "ordersTab");
+                    Assert.True(RunningProgram.WaitFor(() => buy.IsHandleCreated && sell.IsHandleCreated));
+                    Assert.Empty(buy.Items);
+                    Assert.Empty(sell.Items);
+
+                    // With no orders shown, "Refresh Orders" downloads the default region's.
+                    RunningProgram.Field<ToolStripButton>(page, "refreshOrders").PerformClick();
+                    Assert.True(RunningProgram.WaitFor(() => buy.Items.Count == 4 && sell.Items.Count == 4));
+                    Assert.Equal(new[] { "The Forge" }, shown(buy));
+
+                    regions.SelectedItem = "Domain";
+                    RunningProgram.Field<ToolStripButton>(page, "downloadOrders").PerformClick();
+                    Assert.True(RunningProgram.WaitFor(() => buy.Items.Count == 6 && sell.Items.Count == 6));
+                    Assert.Equal(new[] { "Domain", "The Forge" }, shown(sell));
+                    ListViewItem domainBuy = buy.Items.Cast<ListViewItem>().Single(i => i.SubItems[4].Text == 431795.06m.ToString("N2"));
+                    Assert.Equal(new[] { "Amarr VIII (Oris) - Emperor Family Academy", "Domain", "5 jumps", "96", 431795.06m.ToString("N2"),
+                        new DateTime(2026, 12, 1, 15, 53, 37).AddDays(90).ToShortDateString() }, Texts(domainBuy));
+                    ListViewItem own = sell.Items.Cast<ListViewItem>().Single(i => i.SubItems[4].Text == 450000m.ToString("N2"));
+                    Assert.Equal(Color.LightBlue, own.BackColor);
+
+                    // "Remove Region(s)": The Forge taken out in the dialog leaves Domain's orders.
+                    ToolStripButton remove = RunningProgram.Field<ToolStripButton>(page, "removeRegionsBt");
+                    RunningProgram.Answer(remove.PerformClick,
+                        b => Pick(b, "selectedRegionListbox", "The Forge", "removeSelectedRegionButton"));
+                    Assert.Equal(new[] { "Domain" }, shown(buy));
+                    Assert.Equal(new[] { "Domain" }, shown(sell));
+
+                    // "Configure DefaultRegion" makes Heimatar the default; downloading it adds its orders.
+                    regions.SelectedItem = " Default Region";
+                    ToolStripButton manage = RunningProgram.Field<ToolStripButton>(page, "manageRegionsBt");
+                    Assert.Equal("Configure DefaultRegion", manage.Text);
+                    RunningProgram.Answer(manage.PerformClick, b => Pick(b, "regionsLB", "Heimatar", "addSelectedRegionButton"));
+                    Assert.Equal(10000030, Prices.DefaultRegionID);
+                    RunningProgram.Field<ToolStripButton>(page, "downloadOrders").PerformClick();
+                    Assert.True(RunningProgram.WaitFor(() => buy.Items.Count == 3 && sell.Items.Count == 3));
+                    Assert.Equal(new[] { "Domain", "Heimatar" }, shown(buy));
+                }
+            }
+            finally
+            {
+                Prices.DefaultRegionID = oldDefault;
+            }
+        }
+
+        [Fact]
+        public void History_DownloadDrawsPriceAndMovement_HidesThem_ExportsTheRows()
+        {
+            string cwd = Environment.CurrentDirectory;
+            string dir = Path.Combine(Path.GetTempPath(), "itemhistory-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(dir);
+            try
+            {
+                using (RunningProgram program = new RunningProgram())
+                {
+                    // Pyerite has no open order on the main page; its item page opens as that page opens one.
+                    ((AssetsPage)MainForm.SwitchPage(typeof(AssetsPage))).DisplayItemPage(35);
+                    ItemPage page = program.Page<ItemPage>();
+                    RunningProgram.Field<TabControl>(page, "ItemTabControl").SelectedTab = RunningProgram.Field<TabPage>(page, "historyPage");
+                    ToolStrip strip = RunningProgram.Field<ToolStrip>(page, "toolStrip4");
+                    ZedGraph.CurveList curves = RunningProgram.Field<ZedGraph.ZedGraphControl>(page, "historyGraph").GraphPane.CurveList;
+                    Func<string[]> drawn = () => curves.Select(c => c.Label.Text + " " + c.Points.Count).ToArray();
+                    Assert.Empty(curves);
+
+                    RunningProgram.Field<ToolStripComboBox>(page, "historyComboBox").SelectedItem = "The Forge";
+                    strip.Items["historyDownloadButton"].PerformClick();
+                    Assert.True(RunningProgram.WaitFor(() => curves.Count == 2));
+                    Assert.IsType<ZedGraph.JapaneseCandleStickItem>(curves["Orders"]);
+                    Assert.IsType<ZedGraph.BarItem>(curves["Movement"]);
+                    Assert.Equal(new[] { "Orders 10", "Movement 10" }, drawn());
+
+                    ToolStripButton price = RunningProgram.Field<ToolStripButton>(page, "priceButton");
+                    ToolStripButton movement = RunningProgram.Field<ToolStripButton>(page, "movementButton");
+                    price.PerformClick();
+                    Assert.Equal("Show Price", price.Text);
+                    Assert.Equal(new[] { "Movement 10" }, drawn());
+                    movement.PerformClick();
+                    Assert.Equal("Show Movement", movement.Text);
+                    Assert.Empty(curves);
+                    price.PerformClick();
+                    Assert.Equal(new[] { "Orders 10" }, drawn());
+
+                    // "Export to CSV" asks where to save, in the current folder, then writes a header and a line per day.
+                    Environment.CurrentDirectory = dir;
+                    Form dialog = RunningProgram.Answer(strip.Items["historyExportButton"].PerformClick,
+                        d => d.Controls.OfType<Button>().Single(b => b.Text == "Save").PerformClick());
+                    Assert.Equal("Save Exported Historical Data", dialog.Text);
+                    string[] lines = File.ReadAllLines(Path.Combine(dir, "History - Pyerite - The Forge.txt"));
+                    Assert.Equal("typeID,regionID,date,average,maximum,minimum,movement,", lines[0]);
+                    Assert.Equal(11, lines.Length);
+                }
+            }
+            finally
+            {
+                Environment.CurrentDirectory = cwd;
+                Directory.Delete(dir, true);
+            }
+        }
+    }
+}
