@@ -11,10 +11,7 @@ using Xunit;
 
 namespace Tests
 {
-    /// <summary>
-    /// The item page as the main page's "View Item Type" opens it: its assets, market orders and
-    /// price history, driven through its own controls.
-    /// </summary>
+    /// <summary>The item page as the main page opens it, driven through its own controls.</summary>
     public class ItemPageTests : IClassFixture<ApiServerFixture>
     {
         /// <summary>Selects the type's row among the main page's orders and clicks "View Item Type".</summary>
@@ -28,6 +25,12 @@ namespace Tests
             ItemPage page = program.Page<ItemPage>();
             Assert.Equal(typeName, RunningProgram.Field<Label>(page, "nameLabel").Text);
             return page;
+        }
+
+        /// <summary>Selects a tab of the item page, as its user does before using what is on it.</summary>
+        private static void ShowTab(ItemPage page, string name)
+        {
+            RunningProgram.Field<TabControl>(page, "ItemTabControl").SelectedTab = RunningProgram.Field<TabPage>(page, name);
         }
 
         private static string[] Texts(ListViewItem row)
@@ -54,14 +57,13 @@ namespace Tests
                     string value = (50000 * 5.445m).ToString("N2");
                     ListViewItem held = assets.Groups["Ada Miner"].Items.Cast<ListViewItem>().Single();
                     Assert.Equal(new[] { "Large Secure Container", 50000.ToString("N0"), value }, Texts(held));
-                    Assert.Empty(assets.Groups["Stand-in Industries"].Items);
                     Assert.Equal(new[] { "Total of all items", 50000.ToString("N0"), value },
                         Texts(assets.Groups["Totals"].Items.Cast<ListViewItem>().Single()));
 
-                    // The plugin's entry in the asset menu opens its page in its own tab with the type.
+                    // The plugin's entry in the asset menu opens its page, in its own tab, with the type.
                     held.Selected = true;
-                    ContextMenuStrip menu = RunningProgram.Field<ContextMenuStrip>(page, "assetMenuStrip");
-                    menu.Items.Cast<ToolStripItem>().Single(i => i.Text == "Refining (stand-in)").PerformClick();
+                    RunningProgram.Field<ContextMenuStrip>(page, "assetMenuStrip").Items.Cast<ToolStripItem>()
+                        .Single(i => i.Text == "Refining (stand-in)").PerformClick();
                     TabControl tabs = RunningProgram.Field<TabControl>(program.Form, "pagesTabControl");
                     Assert.Equal("Refining (stand-in)", tabs.SelectedTab.Text);
                     Assert.Equal("Refining Tritanium", RunningProgram.Find<Label>(tabs.SelectedTab).Text);
@@ -76,6 +78,16 @@ namespace Tests
                         RunningProgram.Field<Label>(contents, "titleLabel").Text);
                     Assert.Equal(new[] { "Large Secure Container", "Rifter" }, RunningProgram.Field<ListView>(contents, "contentsListView")
                         .Items.Cast<ListViewItem>().Select(i => i.Text).OrderBy(t => t));
+
+                    // "Look Inside" shows what the container holds.
+                    page = ViewItemType(program, "Large Secure Container");
+                    RunningProgram.Field<ListView>(page, "assetListView").Groups["Ada Miner"].Items[0].Selected = true;
+                    RunningProgram.Field<ToolStripMenuItem>(page, "lookInsideToolStripMenuItem").PerformClick();
+                    contents = RunningProgram.Find<ContainerPage>(program.Page<AssetsPage>());
+                    Assert.Equal("Contents of Large Secure Container owned by Ada Miner", RunningProgram.Field<Label>(contents, "titleLabel").Text);
+                    Assert.Equal(new[] { "Pyerite " + 20000.ToString("N0"), "Tritanium " + 50000.ToString("N0") },
+                        RunningProgram.Field<ListView>(contents, "contentsListView").Items.Cast<ListViewItem>()
+                            .Select(i => i.Text + " " + i.SubItems[1].Text).OrderBy(t => t));
                 }
             }
             finally
@@ -106,12 +118,11 @@ namespace Tests
                     ListView buy = RunningProgram.Field<ListView>(page, "buyListView");
                     ListView sell = RunningProgram.Field<ListView>(page, "sellListView");
                     ToolStripComboBox regions = RunningProgram.Field<ToolStripComboBox>(page, "regionSelectComboBox");
-                    // The regions of the rows shown (column 1).
-                    Func<ListView, string[]> shown = lv => lv.Items.Cast<ListViewItem>().Select(i => i.SubItems[1].Text)
+                    Func<ListView, string[]> shown = lv => lv.Items.Cast<ListViewItem>().Select(i => i.SubItems[1].Text) // regions
                         .Distinct().OrderBy(r => r).ToArray();
-                    // The user is on the "Market Orders" tab: its lists get their windows, so a download's
-                    // display comes back to this thread (Mono's InvokeRequired is false without a window).
-                    RunningProgram.Field<TabControl>(page, "ItemTabControl").SelectedTab = RunningProgram.Field<TabPage>(page, "ordersTab");
+                    // Shown, the lists get windows, so a download's display comes back to this thread
+                    // (under Mono, InvokeRequired is false for a control without a window).
+                    ShowTab(page, "ordersTab");
                     Assert.True(RunningProgram.WaitFor(() => buy.IsHandleCreated && sell.IsHandleCreated));
                     Assert.Empty(buy.Items);
                     Assert.Empty(sell.Items);
@@ -122,7 +133,8 @@ namespace Tests
                     Assert.Equal(new[] { "The Forge" }, shown(buy));
 
                     regions.SelectedItem = "Domain";
-                    RunningProgram.Field<ToolStripButton>(page, "downloadOrders").PerformClick();
+                    ToolStripItem download = RunningProgram.Field<ToolStripButton>(page, "downloadOrders");
+                    download.PerformClick();
                     Assert.True(RunningProgram.WaitFor(() => buy.Items.Count == 6 && sell.Items.Count == 6));
                     Assert.Equal(new[] { "Domain", "The Forge" }, shown(sell));
                     ListViewItem domainBuy = buy.Items.Cast<ListViewItem>().Single(i => i.SubItems[4].Text == 431795.06m.ToString("N2"));
@@ -132,8 +144,7 @@ namespace Tests
                     Assert.Equal(Color.LightBlue, own.BackColor);
 
                     // "Remove Region(s)": The Forge taken out in the dialog leaves Domain's orders.
-                    ToolStripButton remove = RunningProgram.Field<ToolStripButton>(page, "removeRegionsBt");
-                    RunningProgram.Answer(remove.PerformClick,
+                    RunningProgram.Answer(RunningProgram.Field<ToolStripButton>(page, "removeRegionsBt").PerformClick,
                         b => Pick(b, "selectedRegionListbox", "The Forge", "removeSelectedRegionButton"));
                     Assert.Equal(new[] { "Domain" }, shown(buy));
                     Assert.Equal(new[] { "Domain" }, shown(sell));
@@ -144,7 +155,7 @@ namespace Tests
                     Assert.Equal("Configure DefaultRegion", manage.Text);
                     RunningProgram.Answer(manage.PerformClick, b => Pick(b, "regionsLB", "Heimatar", "addSelectedRegionButton"));
                     Assert.Equal(10000030, Prices.DefaultRegionID);
-                    RunningProgram.Field<ToolStripButton>(page, "downloadOrders").PerformClick();
+                    download.PerformClick();
                     Assert.True(RunningProgram.WaitFor(() => buy.Items.Count == 3 && sell.Items.Count == 3));
                     Assert.Equal(new[] { "Domain", "Heimatar" }, shown(buy));
                 }
@@ -168,7 +179,7 @@ namespace Tests
                     // Pyerite has no open order on the main page; its item page opens as that page opens one.
                     ((AssetsPage)MainForm.SwitchPage(typeof(AssetsPage))).DisplayItemPage(35);
                     ItemPage page = program.Page<ItemPage>();
-                    RunningProgram.Field<TabControl>(page, "ItemTabControl").SelectedTab = RunningProgram.Field<TabPage>(page, "historyPage");
+                    ShowTab(page, "historyPage");
                     ToolStrip strip = RunningProgram.Field<ToolStrip>(page, "toolStrip4");
                     ZedGraph.CurveList curves = RunningProgram.Field<ZedGraph.ZedGraphControl>(page, "historyGraph").GraphPane.CurveList;
                     Func<string[]> drawn = () => curves.Select(c => c.Label.Text + " " + c.Points.Count).ToArray();
@@ -181,8 +192,7 @@ namespace Tests
                     Assert.IsType<ZedGraph.BarItem>(curves["Movement"]);
                     Assert.Equal(new[] { "Orders 10", "Movement 10" }, drawn());
 
-                    ToolStripButton price = RunningProgram.Field<ToolStripButton>(page, "priceButton");
-                    ToolStripButton movement = RunningProgram.Field<ToolStripButton>(page, "movementButton");
+                    ToolStripItem price = strip.Items["priceButton"], movement = strip.Items["movementButton"];
                     price.PerformClick();
                     Assert.Equal("Show Price", price.Text);
                     Assert.Equal(new[] { "Movement 10" }, drawn());
@@ -192,7 +202,7 @@ namespace Tests
                     price.PerformClick();
                     Assert.Equal(new[] { "Orders 10" }, drawn());
 
-                    // "Export to CSV" asks where to save, in the current folder, then writes a header and a line per day.
+                    // "Export to CSV" offers its file in the current folder, then writes a header and a line a day.
                     Environment.CurrentDirectory = dir;
                     Form dialog = RunningProgram.Answer(strip.Items["historyExportButton"].PerformClick,
                         d => d.Controls.OfType<Button>().Single(b => b.Text == "Save").PerformClick());

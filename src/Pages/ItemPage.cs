@@ -841,10 +841,10 @@ namespace EveMeep3Main.Pages
       BaseEntity be = Common.Profile.GetEntity(charId);
       if (be == null) { return; }
 
-      // Get itemID's locationID 
+      // The container's contents are located in the container itself.
       EntityDataset.AssetsRow ar = be.API.Assets.FindByitemID(itemID);
       if (ar != null && !ar.IslocationIDNull())
-        m_parent.SwitchPage(new ContainerPage(be,ar.locationID));
+        m_parent.SwitchPage(new ContainerPage(be,itemID));
     }
     private void openParentButton_Click(object sender, EventArgs e)
     {
