@@ -24,6 +24,7 @@ namespace EveMeep3Main
 
             notifyIcon = new NotifyIcon { Icon = Icon, Text = Text, Visible = true };
             Alerts.Initialize(notifyIcon);
+            Core.NotificationLog.Window = this;
 
             SwitchPage(new Pages.MainPage());
         }

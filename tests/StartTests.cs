@@ -154,6 +154,32 @@ namespace Tests
         }
 
         [Fact]
+        public void Notifications_OfAnotherThreadReachTheirHandlersOnTheWindowsThread()
+        {
+            using (RunningProgram program = new RunningProgram())
+            {
+                string name = Guid.NewGuid().ToString();
+                int thread = -1;
+                EventHandler<Core.NotificationLog.NotificationEventArgs> handler = (s, e) =>
+                {
+                    if (e.SenderName == name) thread = Thread.CurrentThread.ManagedThreadId;
+                };
+                Core.NotificationLog.Notification += handler;
+                try
+                {
+                    // Balloon tips are shown from the handlers: under Mono, only on the window's thread.
+                    new Thread(() => Core.NotificationLog.RaiseNotifyEvent(null, name, Core.NotificationLog.NotificationLevel.Warn, "from a timer")).Start();
+                    Assert.True(RunningProgram.WaitFor(() => thread != -1));
+                }
+                finally
+                {
+                    Core.NotificationLog.Notification -= handler;
+                }
+                Assert.Equal(Thread.CurrentThread.ManagedThreadId, thread);
+            }
+        }
+
+        [Fact]
         public void SwitchProfile_FromAFileThatIsNoProfile_ShowsAMessageAndKeepsTheProfile()
         {
             string path = Path.Combine(Path.GetTempPath(), "noprofile-" + Guid.NewGuid().ToString("N") + ".xml");

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Windows.Forms;
 
 namespace Core
 {
@@ -39,6 +40,12 @@ namespace Core
         public static event EventHandler<NotificationEventArgs> Notification;
 
         /// <summary>
+        /// The main window: handlers of a notification raised on another thread run on its thread,
+        /// as under Mono a balloon tip gets its window on the thread that shows it.
+        /// </summary>
+        public static Control Window { get; set; }
+
+        /// <summary>
         /// A copy of every notification raised so far, oldest first.
         /// </summary>
         public static IList<NotificationEventArgs> Notifications
@@ -61,8 +68,22 @@ namespace Core
             lock (m_lock)
                 m_notifications.Add(args);
             EventHandler<NotificationEventArgs> handler = Notification;
-            if (handler != null)
-                handler(sender, args);
+            if (handler == null)
+                return;
+            Control window = Window;
+            if (window != null && window.InvokeRequired)
+            {
+                try
+                {
+                    window.BeginInvoke(handler, sender, args);
+                }
+                catch (InvalidOperationException)
+                {
+                    // The window is closing.
+                }
+                return;
+            }
+            handler(sender, args);
         }
     }
 }
