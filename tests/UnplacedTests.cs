@@ -16,6 +16,7 @@ using EveMeep3Main;
 using EveMeep3Main.UserControls;
 using Pricing;
 using Xunit;
+using static Tests.RunningProgram;
 
 namespace Tests
 {
@@ -26,16 +27,6 @@ namespace Tests
     public class UnplacedTests : IClassFixture<ApiServerFixture>
     {
         private const BindingFlags Any = BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public;
-
-        private static T Field<T>(object o, string name)
-        {
-            return (T)o.GetType().GetField(name, Any).GetValue(o);
-        }
-
-        private static void Call(object o, string method, params object[] args)
-        {
-            o.GetType().GetMethod(method, Any, null, args.Select(a => a.GetType()).ToArray(), null).Invoke(o, args);
-        }
 
         private static long[] Shown(Timeline tl)
         {
