@@ -33,11 +33,6 @@ namespace Tests
             RunningProgram.Field<TabControl>(page, "ItemTabControl").SelectedTab = RunningProgram.Field<TabPage>(page, name);
         }
 
-        private static string[] Texts(ListViewItem row)
-        {
-            return row.SubItems.Cast<ListViewItem.ListViewSubItem>().Select(s => s.Text).ToArray();
-        }
-
         [Fact]
         public void Assets_ShowTheTypesRowsAndTotal_OpenTheContainerAndTheRefiningPlugin()
         {
@@ -56,9 +51,9 @@ namespace Tests
                     // Valued at the default region's (The Forge's) sell median: (5.39 + 5.50) / 2.
                     string value = (50000 * 5.445m).ToString("N2");
                     ListViewItem held = assets.Groups["Ada Miner"].Items.Cast<ListViewItem>().Single();
-                    Assert.Equal(new[] { "Large Secure Container", 50000.ToString("N0"), value }, Texts(held));
+                    Assert.Equal(new[] { "Large Secure Container", 50000.ToString("N0"), value }, RunningProgram.Cells(held));
                     Assert.Equal(new[] { "Total of all items", 50000.ToString("N0"), value },
-                        Texts(assets.Groups["Totals"].Items.Cast<ListViewItem>().Single()));
+                        RunningProgram.Cells(assets.Groups["Totals"].Items.Cast<ListViewItem>().Single()));
 
                     // The plugin's entry in the asset menu opens its page, in its own tab, with the type.
                     held.Selected = true;
@@ -139,7 +134,7 @@ namespace Tests
                     Assert.Equal(new[] { "Domain", "The Forge" }, shown(sell));
                     ListViewItem domainBuy = buy.Items.Cast<ListViewItem>().Single(i => i.SubItems[4].Text == 431795.06m.ToString("N2"));
                     Assert.Equal(new[] { "Amarr VIII (Oris) - Emperor Family Academy", "Domain", "5 jumps", "96", 431795.06m.ToString("N2"),
-                        new DateTime(2026, 12, 1, 15, 53, 37).AddDays(90).ToShortDateString() }, Texts(domainBuy));
+                        new DateTime(2026, 12, 1, 15, 53, 37).AddDays(90).ToShortDateString() }, RunningProgram.Cells(domainBuy));
                     ListViewItem own = sell.Items.Cast<ListViewItem>().Single(i => i.SubItems[4].Text == 450000m.ToString("N2"));
                     Assert.Equal(Color.LightBlue, own.BackColor);
 

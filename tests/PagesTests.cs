@@ -43,11 +43,6 @@ namespace Tests
             Assert.Equal(new[] { "region", a, c }, Sorted(TypeCode.Double, SortOrder.Ascending, c, "region", a));
         }
 
-        private static string[] Column(ListView lv, int column)
-        {
-            return lv.Items.Cast<ListViewItem>().Select(i => i.SubItems[column].Text).ToArray();
-        }
-
         [Fact]
         public void MainPage_AColumnClickSortsByItAndASecondClickTurnsTheOrderRound()
         {
@@ -58,17 +53,17 @@ namespace Tests
                 string[] names = { "Damage Control I", "Large Secure Container", "Mexallon", "Rifter", "Tritanium" };
 
                 RunningProgram.Call(orders, "OnColumnClick", new ColumnClickEventArgs(0));
-                Assert.Equal(names, Column(orders, 0));
+                Assert.Equal(names, RunningProgram.Column(orders, 0));
                 RunningProgram.Call(orders, "OnColumnClick", new ColumnClickEventArgs(0));
-                Assert.Equal(names.Reverse(), Column(orders, 0));
+                Assert.Equal(names.Reverse(), RunningProgram.Column(orders, 0));
 
                 // The industry list reads its End Time column as dates.
                 ListView jobs = RunningProgram.Field<ListView>(page, "industryListView");
                 RunningProgram.Call(jobs, "OnColumnClick", new ColumnClickEventArgs(3));
-                DateTime[] ends = Column(jobs, 3).Select(DateTime.Parse).ToArray();
+                DateTime[] ends = RunningProgram.Column(jobs, 3).Select(DateTime.Parse).ToArray();
                 Assert.Equal(ends.OrderBy(d => d), ends);
                 RunningProgram.Call(jobs, "OnColumnClick", new ColumnClickEventArgs(3));
-                Assert.Equal(ends.Reverse(), Column(jobs, 3).Select(DateTime.Parse));
+                Assert.Equal(ends.Reverse(), RunningProgram.Column(jobs, 3).Select(DateTime.Parse));
             }
         }
 
@@ -108,7 +103,7 @@ namespace Tests
                 WalletDetailPage wallet = program.Page<WalletDetailPage>();
                 Assert.Equal("Stand-in Industries : 1000", RunningProgram.Field<Label>(wallet, "titleLabel").Text);
                 Assert.Equal(new[] { 21654321m, -3000000m, 969000000m }.Select(m => m.ToString("N2")),
-                    Column(RunningProgram.Field<ListView>(wallet, "journalListView"), 1));
+                    RunningProgram.Column(RunningProgram.Field<ListView>(wallet, "journalListView"), 1));
 
                 ListView orders = RunningProgram.Field<ListView>(page, "ordersListView");
                 Select(orders, i => i.Text == "Rifter");

@@ -206,16 +206,6 @@ namespace Tests
             return list.Items.Cast<ListViewItem>().Single(i => i.Text == row);
         }
 
-        private static string[] Cells(ListView list, string row)
-        {
-            return Item(list, row).SubItems.Cast<ListViewItem.ListViewSubItem>().Select(s => s.Text).ToArray();
-        }
-
-        private static string[] Rows(ListView list)
-        {
-            return list.Items.Cast<ListViewItem>().Select(i => i.Text).ToArray();
-        }
-
         [Fact]
         public void PriceTab_DownloadsAddsEditsAndRemovesPricesAndAppliesDefaultSelections()
         {
@@ -229,7 +219,7 @@ namespace Tests
                 ListView prices = RunningProgram.Field<ListView>(tab, "PricesListView");
                 ToolStripItemCollection tools = RunningProgram.Field<ToolStrip>(tab, "toolStrip3").Items;
                 // Opening the page downloaded the default region's prices.
-                Assert.True(RunningProgram.WaitFor(() => Rows(prices).SequenceEqual(new[] { "The Forge" })));
+                Assert.True(RunningProgram.WaitFor(() => RunningProgram.Column(prices, 0).SequenceEqual(new[] { "The Forge" })));
 
                 RunningProgram.Field<ToolStripComboBox>(tab, "priceRegionSelectComboBox").SelectedItem = "Universe";
                 tools["downloadPriceBt"].PerformClick();
@@ -237,15 +227,15 @@ namespace Tests
                 decimal b = PricesOf(orders, 1).Single();
                 decimal[] sold = PricesOf(orders, 0);
                 string[] universe = new[] { b, b, b, b, b, sold.Average(), sold[1], sold[0], sold.Average(), 0m }.Select(m => m.ToString("N2")).ToArray();
-                Assert.Equal(new[] { "The Forge", "Universe" }, Rows(prices));
-                Assert.Equal(universe, Cells(prices, "Universe").Skip(1).Take(10));
+                Assert.Equal(new[] { "The Forge", "Universe" }, RunningProgram.Column(prices, 0));
+                Assert.Equal(universe, RunningProgram.Cells(Item(prices, "Universe")).Skip(1).Take(10));
 
                 // With the Universe row selected, the manual price copies it into the Contract row.
                 ClickCell(prices, "Universe", 0);
                 tools["AddManualBt"].PerformClick();
-                Assert.Equal(new[] { "Contract", "The Forge", "Universe" }, Rows(prices));
+                Assert.Equal(new[] { "Contract", "The Forge", "Universe" }, RunningProgram.Column(prices, 0));
                 universe[4] = "";
-                Assert.Equal(universe, Cells(prices, "Contract").Skip(1).Take(10));
+                Assert.Equal(universe, RunningProgram.Cells(Item(prices, "Contract")).Skip(1).Take(10));
 
                 // A cell of the Contract row opens an edit box over it; Enter stores the value.
                 ClickCell(prices, "Contract", 10);
@@ -253,17 +243,17 @@ namespace Tests
                 Assert.True(edit.Visible);
                 edit.Text = 1234.5m.ToString();
                 RunningProgram.Call(edit, "OnKeyPress", new KeyPressEventArgs('\r'));
-                Assert.Equal(1234.5m.ToString("N2"), Cells(prices, "Contract")[10]);
+                Assert.Equal(1234.5m.ToString("N2"), RunningProgram.Cells(Item(prices, "Contract"))[10]);
                 Assert.Equal(1234.5m, Data.PricesTable.FindByDataSourceIDRegionIDTypeID(0, 2, wolf).BuildCost);
 
                 ClickCell(prices, "Universe", 0);
                 tools["removePriceBt"].PerformClick();
-                Assert.Equal(new[] { "Contract", "The Forge" }, Rows(prices));
+                Assert.Equal(new[] { "Contract", "The Forge" }, RunningProgram.Column(prices, 0));
                 Assert.Null(Data.PricesTable.FindByDataSourceIDRegionIDTypeID(1, 1, wolf));
 
                 // The default selections start as type 0's.
                 ListView defaults = RunningProgram.Field<ListView>(tab, "defaultSelectionsListView");
-                Assert.Equal(new[] { "Volume Bid", "The Forge", "Buy Median" }, Cells(defaults, "Volume Bid"));
+                Assert.Equal(new[] { "Volume Bid", "The Forge", "Buy Median" }, RunningProgram.Cells(Item(defaults, "Volume Bid")));
                 Action<string> click = button => RunningProgram.Field<Button>(tab, button).PerformClick();
                 foreach (string name in new[] { "Resale", "Scrap" })
                 {
@@ -274,7 +264,7 @@ namespace Tests
                 click("removePriceTypeBt");
                 Item(defaults, "Resale").Selected = true;
                 click("upBt");
-                Assert.Equal(new[] { "Volume Ask", "Resale", "Volume Bid" }, Rows(defaults));
+                Assert.Equal(new[] { "Volume Ask", "Resale", "Volume Bid" }, RunningProgram.Column(defaults, 0));
 
                 // The Contract row's cost cell becomes the bid.
                 Item(defaults, "Volume Bid").Selected = true;
@@ -282,7 +272,7 @@ namespace Tests
                 Button picker = RunningProgram.Field<Button>(tab, "defaultPricePicker");
                 Assert.Equal("assign \"Manual\" to Volume Bid", picker.Text);
                 picker.PerformClick();
-                Assert.Equal(new[] { "Volume Bid", "Contract", "Manual" }, Cells(defaults, "Volume Bid"));
+                Assert.Equal(new[] { "Volume Bid", "Contract", "Manual" }, RunningProgram.Cells(Item(defaults, "Volume Bid")));
 
                 click("defaultPTAcceptBt");
                 Assert.Equal(new[] { "Volume Ask 10000002 sellMedian", "Resale 10000002 sellMedian", "Volume Bid 2 manual" },
@@ -292,7 +282,7 @@ namespace Tests
 
                 click("reset");
                 Assert.Empty(Data.ItemTypeDefaults.Where(d => d.typeID == wolf));
-                Assert.Equal(new[] { "Volume Ask", "Volume Bid" }, Rows(defaults));
+                Assert.Equal(new[] { "Volume Ask", "Volume Bid" }, RunningProgram.Column(defaults, 0));
             }
         }
 

@@ -64,6 +64,18 @@ namespace Tests
             o.GetType().GetMethod(method, Any, null, args.Select(a => a.GetType()).ToArray(), null).Invoke(o, args);
         }
 
+        /// <summary>The texts of a list's row, its first cell and its sub-items.</summary>
+        public static string[] Cells(ListViewItem row)
+        {
+            return row.SubItems.Cast<ListViewItem.ListViewSubItem>().Select(s => s.Text).ToArray();
+        }
+
+        /// <summary>The texts of one column of a list, in the order the list holds its rows.</summary>
+        public static string[] Column(ListView lv, int column)
+        {
+            return lv.Items.Cast<ListViewItem>().Select(i => i.SubItems[column].Text).ToArray();
+        }
+
         /// <summary>Runs the window's message loop until the condition holds, ten seconds at most.</summary>
         public static bool WaitFor(Func<bool> done)
         {
@@ -146,7 +158,7 @@ namespace Tests
                 Assert.Contains("Tritanium", orders.Groups["buy"].Items.Cast<ListViewItem>().Select(i => i.Text));
                 ListViewItem rifter = orders.Groups["sell"].Items.Cast<ListViewItem>().Single(i => i.Text == "Rifter");
                 Assert.Equal(new[] { 450000m.ToString("N2"), "6/10", "Ada Miner", "The Forge" },
-                    rifter.SubItems.Cast<ListViewItem.ListViewSubItem>().Skip(1).Select(s => s.Text));
+                    RunningProgram.Cells(rifter).Skip(1));
 
                 ListBox notes = RunningProgram.Field<ListBox>(page, "notifyListBox");
                 Assert.Contains(notes.Items.Cast<string>(), n => n.Contains("SwitchProfile - Profile Switched to Example"));
