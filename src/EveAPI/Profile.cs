@@ -129,15 +129,11 @@ namespace EveAPI
             if (!int.TryParse(ConfigurationManager.AppSettings["UpdateIntervalSeconds"], out seconds) || seconds <= 0)
                 seconds = 300;
             // The first pass starts once the starting thread is idle again, with its pages in place.
-            SendOrPostCallback start = state =>
+            OnStartingThread(state =>
             {
                 if (!m_stopped && m_timer == null)
                     m_timer = new Timer(s => Update(), null, 0, seconds * 1000);
-            };
-            if (m_context == null)
-                start(null);
-            else
-                m_context.Post(start, null);
+            });
         }
 
         /// <summary>
@@ -183,11 +179,19 @@ namespace EveAPI
                 Monitor.Exit(m_updateLock);
             }
             // The event reaches the thread that started the timer, where the pages live.
-            SendOrPostCallback raise = state => { if (!m_stopped) ProfileUpdatedEvent?.Invoke(this, EventArgs.Empty); };
+            OnStartingThread(state => { if (!m_stopped) ProfileUpdatedEvent?.Invoke(this, EventArgs.Empty); });
+        }
+
+        /// <summary>
+        /// Runs the action on the thread that called TimerStart, once it is idle; at once when that
+        /// thread has no message loop.
+        /// </summary>
+        private void OnStartingThread(SendOrPostCallback action)
+        {
             if (m_context == null)
-                raise(null);
+                action(null);
             else
-                m_context.Post(raise, null);
+                m_context.Post(action, null);
         }
     }
 }
