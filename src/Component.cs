@@ -351,19 +351,26 @@ namespace EveMeep3Main
                     FileVersionInfo fi = FileVersionInfo.GetVersionInfo(tempfile);
                     if (fi != null)
                     {
-                        if (fi.FileVersion != null)
-                            DownloadedVersion = new Version(fi.FileVersion);
-                        else
+                        if (fi.FileVersion == null || !Version.TryParse(fi.FileVersion, out DownloadedVersion))
                             DownloadedVersion = Comp.LatestVersion;
                         DownloadedMD5 = GetMD5HashFromFile(tempfile);
                         if (DownloadedMD5 == Comp.LatestMD5)
                         {
+                            // A cancelled update installs nothing.
+                            if (!Active)
+                            {
+                                File.Delete(tempfile);
+                                return;
+                            }
                             Status = MoveFile(tempfile, Comp.FilePath);
                             if (Status != "")
                                 if (logWriter != null)
                                     logWriter.WriteLine(DateTime.Now.ToString() + " " + Status + "\r\n >" + tempfile + "< >" + Comp.FilePath + "<");
-                            Status = "Completed";
-                            DownloadResult(true);
+                            File.Delete(tempfile);
+                            // MoveFile only reports its errors, so the installed file is checked.
+                            bool installed = GetMD5HashFromFile(Comp.FilePath) == DownloadedMD5;
+                            Status = installed ? "Completed" : "copy error - Unable to install file";
+                            DownloadResult(installed);
                             return;
                         }
                         else
@@ -385,6 +392,7 @@ namespace EveMeep3Main
                         logWriter.WriteLine(" reason: " + derror);
                     }
                 }
+                File.Delete(tempfile);
                 DownloadResult(false);
                 return;
             }
@@ -526,7 +534,7 @@ namespace EveMeep3Main
             string result2 = "";
             try
             {
-                WebClient client = new WebClient();
+                using (WebClient client = new WebClient())
                 try
                 {
                     client.DownloadFile(uri, filepath);

@@ -58,8 +58,9 @@ namespace EveMeep3Main
             componentsList = GetComponents();
             string filePath = Path.GetTempFileName();
 
-            // The temp name above is replaced at once. m_updateFile must already be set, as
-            // SaveComponentVersions2File does, or the write fails and is ignored.
+            // The temp file above is deleted and its name replaced at once. m_updateFile must
+            // already be set, as SaveComponentVersions2File does, or the write fails and null is returned.
+            File.Delete(filePath);
             filePath = m_updateFile;
             try
             {
@@ -75,6 +76,7 @@ namespace EveMeep3Main
             }
             catch(Exception)
             {
+                return null;
             }
 
             return filePath;
@@ -140,8 +142,10 @@ namespace EveMeep3Main
                         {
                             Name = GetFileName(rf, false),
                             FileName = GetFileName(rf, true),
-                            CurrentVersion = new Version(FileVersionInfo.GetVersionInfo(rf).FileVersion),
-                            FilePath = Path.GetDirectoryName(rf),
+                            ComponentType = Component.Type.Component,
+                            // A file without a version, such as a data file, keeps 0.0.0.0.
+                            CurrentVersionString = FileVersionInfo.GetVersionInfo(rf).FileVersion,
+                            FilePath = rf,
                             CurrentMD5 = Component.GetMD5HashFromFile(rf)
                         });                        
                     }

@@ -5,6 +5,7 @@ using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Reflection.Emit;
 using System.Threading;
 using System.Windows.Forms;
 using System.Xml;
@@ -210,6 +211,24 @@ namespace Tests
                 Assert.Equal(c.LatestMD5, c.CurrentMD5);
                 Assert.Equal(new Version(2, 0, 0, 0), c.CurrentVersion);
 
+                // A file version that is not a plain dotted number gives way to the listed version.
+                AssemblyBuilder ab = AppDomain.CurrentDomain.DefineDynamicAssembly(new AssemblyName("Beta"), AssemblyBuilderAccess.Save, dir);
+                ab.SetCustomAttribute(new CustomAttributeBuilder(typeof(AssemblyFileVersionAttribute).GetConstructor(new[] { typeof(string) }), new object[] { "3.0 beta" }));
+                ab.DefineDynamicModule("Beta", "Beta.dll");
+                ab.DefineVersionInfoResource();
+                ab.Save("Beta.dll");
+                c.DownloadURI = new Uri(Path.Combine(dir, "Beta.dll")).AbsoluteUri;
+                c.LatestMD5 = Component.GetMD5HashFromFile(Path.Combine(dir, "Beta.dll"));
+                c.LatestVersion = new Version(3, 0, 0, 0);
+                Assert.Equal("Completed", Fetch(c, log));
+                Assert.Equal(new Version(3, 0, 0, 0), c.CurrentVersion);
+
+                // A file that can't be put in place is not taken as installed.
+                c.FilePath = Path.Combine(dir, "Data");
+                c.LatestVersion = new Version(4, 0, 0, 0);
+                Assert.Equal("copy error - Unable to install file", Fetch(c, log));
+                Assert.Equal(new Version(3, 0, 0, 0), c.CurrentVersion);
+
                 string outside = Path.Combine(Path.GetTempPath(), "outside-" + Guid.NewGuid().ToString("N") + ".xml");
                 c.FilePath = outside;
                 Assert.Equal("invalid file path - Unable to install file", Fetch(c, log));
@@ -237,6 +256,7 @@ namespace Tests
             File.Copy(CoreClass.DBFileLocation, Path.Combine(dir, "Data", CoreClass.DBFileName));
             File.Copy(Path.GetFullPath(Path.Combine(bin, "../../../../stubs/RefiningPlugin/bin/Debug/net48/RefiningPlugin.dll")),
                 Path.Combine(dir, "Plugins", "RefiningPlugin.dll"));
+            File.Copy(Path.Combine(bin, "Tests.dll"), Path.Combine(dir, "Plugins", "Tests.dll"));
             string file = Path.Combine(dir, "Updates", "Components.xml");
 
             XDocument doc = null;
@@ -271,6 +291,8 @@ namespace Tests
             Assert.Equal("3", (string)plugin.Element("ComponentType"));
             Assert.Equal(Path.Combine(dir, "Plugins", "RefiningPlugin.dll"), (string)plugin.Element("FilePath"));
             Assert.Equal("1.0.0.0", (string)plugin.Element("CurrentVersion"));
+            XElement config = entries["EveMeep3.exe"];
+            Assert.Equal("0.0.0.0", (string)config.Element("CurrentVersion"));
             Directory.Delete(dir, true);
         }
 
@@ -308,5 +330,15 @@ namespace Tests
                 Prices.SetPriceDefaultRegions(oldRegions);
             }
         }
+    }
+
+    /// <summary>A plugin that needs a file without a version: the program's settings file.</summary>
+    public class ConfigFileUser : PluginInterface.IPlugin
+    {
+        public string Name { get { return "Config file user"; } }
+        public string Version { get { return "1.0.0.0"; } }
+        public string[] RequiredFiles { get { return new[] { AppDomain.CurrentDomain.SetupInformation.ConfigurationFile }; } }
+        public Image TabIcon { get { return null; } }
+        public IPageInterface MainPage { get { return null; } }
     }
 }
