@@ -213,5 +213,32 @@ namespace Tests
                 Directory.Delete(dir, true);
             }
         }
+
+        [Fact]
+        public void PriceChanges_ReachTheShownItemPage_NotAClosedOneUntilItIsShownAgain()
+        {
+            using (RunningProgram program = new RunningProgram())
+            {
+                ItemPage closed = ViewItemType(program, "Tritanium");
+                ItemPage shown = ViewItemType(program, "Rifter");
+                ListView closedAssets = RunningProgram.Field<ListView>(closed, "assetListView");
+                ListView shownAssets = RunningProgram.Field<ListView>(shown, "assetListView");
+                Action<ItemPage> priceChanged = p => Prices.RaisePriceChangedEvent(RunningProgram.Field<int>(p, "m_typeID"), Prices.DefaultRegionID);
+                closedAssets.Items.Clear();
+                shownAssets.Items.Clear();
+
+                // A price change reloads the shown page; the page it replaced no longer listens.
+                priceChanged(closed);
+                priceChanged(shown);
+                Assert.Empty(closedAssets.Items);
+                Assert.NotEmpty(shownAssets.Items);
+
+                // Shown again in its place, the closed page listens again.
+                RunningProgram.Field<EveMeep3Main.UserControls.PageContentPanel>(program.Page<AssetsPage>(), "content").SwitchPage(closed);
+                closedAssets.Items.Clear();
+                priceChanged(closed);
+                Assert.NotEmpty(closedAssets.Items);
+            }
+        }
     }
 }

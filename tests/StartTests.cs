@@ -7,7 +7,6 @@ using System.Windows.Forms;
 
 using EveMeep3Main;
 using EveMeep3Main.Pages;
-using Pricing;
 using Xunit;
 
 namespace Tests
@@ -114,11 +113,6 @@ namespace Tests
         {
             if (Common.Profile != null)
                 Common.Profile.TimerStop();
-            // Item pages listen to price changes for as long as the program runs; they end with it.
-            FieldInfo listeners = typeof(Prices).GetField("PriceChanged", BindingFlags.Static | BindingFlags.NonPublic);
-            Delegate all = (Delegate)listeners.GetValue(null);
-            if (all != null)
-                listeners.SetValue(null, Delegate.Combine(all.GetInvocationList().Where(d => !(d.Target is Control)).ToArray()));
             foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f != Form).ToList())
                 f.Dispose();
             Form.Close();

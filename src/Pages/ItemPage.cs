@@ -35,10 +35,6 @@ namespace EveMeep3Main.Pages
     private ListViewColumnSorter sellListlvwColumnSorter;
     private UserControls.PageContentPanel m_parent;
 
-    /// <summary>
-    /// This subscribes to the static Prices.PriceChanged event. The subscription keeps a reference
-    /// to this page for as long as the event holds it.
-    /// </summary>
     public ItemPage()
     {
       InitializeComponent();
@@ -47,8 +43,6 @@ namespace EveMeep3Main.Pages
 
       this.buyListlvwColumnSorter = new ListViewColumnSorter(buyListView);
       this.sellListlvwColumnSorter = new ListViewColumnSorter(sellListView);
-
-      Prices.PriceChanged += new EventHandler<Prices.PriceChangedEventArgs>(Prices_PriceChanged);
 
       LoadComboboxes();
 
@@ -71,10 +65,14 @@ namespace EveMeep3Main.Pages
 
     /// <summary>
     /// m_parent is stored first because the container navigation buttons switch pages through it.
+    /// The page listens to the static Prices.PriceChanged event while it is shown: each Initialize
+    /// subscribes it once, also when a closed page is shown again, and Close unsubscribes it.
     /// </summary>
     public void Initialize(UserControls.PageContentPanel parent)
     {
       m_parent = parent;
+      Prices.PriceChanged -= new EventHandler<Prices.PriceChangedEventArgs>(Prices_PriceChanged);
+      Prices.PriceChanged += new EventHandler<Prices.PriceChangedEventArgs>(Prices_PriceChanged);
       LoadGeneralInfo();
 
       LoadPluginMenuItems();
@@ -803,7 +801,10 @@ namespace EveMeep3Main.Pages
         }
       }
     }
-    public void Close() { }
+    public void Close()
+    {
+      Prices.PriceChanged -= new EventHandler<Prices.PriceChangedEventArgs>(Prices_PriceChanged);
+    }
     private void assetListView_SelectedIndexChanged(object sender, EventArgs e)
     {      
       openParentButton.Enabled = openParentToolStripMenuItem.Enabled = openItemButton.Enabled = lookInsideToolStripMenuItem.Enabled = false;
