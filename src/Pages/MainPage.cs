@@ -86,6 +86,7 @@ namespace EveMeep3Main.Pages {
         private void Common_ProfileChangedEvent(object sender, EventArgs e) {
             // Only a sender whose exact type is Profile is accepted; subclasses are ignored.
             if (sender == null || sender.GetType() != typeof(Profile)) return;
+            if (m_prof != null) m_prof.ProfileUpdatedEvent -= m_prof_ProfileUpdatedEvent;
             m_prof = (Profile)sender;
             m_prof.ProfileUpdatedEvent += m_prof_ProfileUpdatedEvent;
             LoadProfile();
