@@ -39,8 +39,8 @@ namespace EveMeep3Main.Pages {
             Common.ProfileChangedEvent += Common_ProfileChangedEvent;
             // Replays recent log entries oldest first; each is inserted at the top of the list, so
             // the newest ends up first. With 25 entries the start is 25 - 11 = 14 and i runs 14 to
-            // 23, ten entries; with 11 or fewer it starts at 0.
-            for (int i = NotificationLog.Notifications.Count - 11 < 0 ? 0 : NotificationLog.Notifications.Count - 11; i < NotificationLog.Notifications.Count - 1; i++) {
+            // 24, eleven entries; with 11 or fewer it starts at 0.
+            for (int i = NotificationLog.Notifications.Count - 11 < 0 ? 0 : NotificationLog.Notifications.Count - 11; i < NotificationLog.Notifications.Count; i++) {
                 if (i < 0) break;
                 // The sender is null here. m_filteredLevels is still zero during construction, so
                 // every replayed entry passes the filter.
