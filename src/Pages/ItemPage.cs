@@ -363,12 +363,13 @@ namespace EveMeep3Main.Pages
 
     private string getRelativeTimeString(DateTime dt)
     {
-      // DateTime.FromBinary(0) means "never updated" and shows as blank padding. Only the day of
-      // year is compared, so on 1 January a value from 31 December still gives "Yesterday". The
-      // "m" format prints the month and day.
+      // DateTime.FromBinary(0) means "never updated" and shows as blank padding. The calendar
+      // dates are compared, so a value from the same day of an earlier year is no "Today", and on
+      // 1 January a value from 31 December gives "Yesterday". The "m" format prints the month and
+      // day.
       if (dt != DateTime.FromBinary(0))
-        if (dt.DayOfYear == DateTime.Now.DayOfYear) return "Today";
-        else if (dt.AddDays(1).DayOfYear == DateTime.Now.DayOfYear) return "Yesterday";
+        if (dt.Date == DateTime.Now.Date) return "Today";
+        else if (dt.AddDays(1).Date == DateTime.Now.Date) return "Yesterday";
         else return dt.ToString("m");
       else return "         ";
     }
