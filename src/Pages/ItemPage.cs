@@ -492,8 +492,10 @@ namespace EveMeep3Main.Pages
 
         sellListView.EndUpdate();
 
-        // The sell list is not reset first. Once column 4 is its sort column, every call toggles
-        // its direction from the previous state.
+        // Each list is reset before the click below turns its direction round: the buy list ends
+        // descending by price, the sell list ascending, on every call.
+        ((ListViewColumnSorter)sellListView.ListViewItemSorter).SortColumn = 4;
+        ((ListViewColumnSorter)sellListView.ListViewItemSorter).Order = SortOrder.Descending;
         listView_ColumnClick(sellListView, new ColumnClickEventArgs(4));      
 
         // The label shows the oldest lastUpdated across every region that has orders.
