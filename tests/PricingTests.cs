@@ -245,6 +245,13 @@ namespace Tests
                 RunningProgram.Call(edit, "OnKeyPress", new KeyPressEventArgs('\r'));
                 Assert.Equal(1234.5m.ToString("N2"), RunningProgram.Cells(Item(prices, "Contract"))[10]);
                 Assert.Equal(1234.5m, Data.PricesTable.FindByDataSourceIDRegionIDTypeID(0, 2, wolf).BuildCost);
+                // Escape cancels: the focus leaving the box afterwards stores nothing.
+                ClickCell(prices, "Contract", 10);
+                edit.Text = "99";
+                RunningProgram.Call(edit, "OnKeyPress", new KeyPressEventArgs((char)27));
+                RunningProgram.Call(edit, "OnLostFocus", EventArgs.Empty);
+                Assert.Equal(1234.5m.ToString("N2"), RunningProgram.Cells(Item(prices, "Contract"))[10]);
+                Assert.Equal(1234.5m, Data.PricesTable.FindByDataSourceIDRegionIDTypeID(0, 2, wolf).BuildCost);
 
                 ClickCell(prices, "Universe", 0);
                 tools["removePriceBt"].PerformClick();
@@ -283,6 +290,29 @@ namespace Tests
                 click("reset");
                 Assert.Empty(Data.ItemTypeDefaults.Where(d => d.typeID == wolf));
                 Assert.Equal(new[] { "Volume Ask", "Volume Bid" }, RunningProgram.Column(defaults, 0));
+
+                // A failed refresh leaves the wait row: its cells select nothing, removing it removes
+                // nothing, and a manual price made with it selected copies nothing.
+                ClickCell(prices, "Contract", 0);
+                tools["removePriceBt"].PerformClick();
+                const string wait = "Please wait while prices update...";
+                m_server.Stop();
+                try
+                {
+                    tools["priceRefreshBt"].PerformClick();
+                    Assert.Equal(new[] { wait }, RunningProgram.Column(prices, 0));
+                    ClickCell(prices, wait, 3);
+                    ClickCell(prices, wait, 0);
+                    tools["removePriceBt"].PerformClick();
+                    Assert.NotNull(Data.PricesTable.FindByDataSourceIDRegionIDTypeID(1, 10000002, wolf));
+                    tools["AddManualBt"].PerformClick();
+                }
+                finally
+                {
+                    m_server.Start();
+                }
+                Assert.Equal(new[] { "Contract", "The Forge" }, RunningProgram.Column(prices, 0));
+                Assert.Equal(0m, Data.PricesTable.FindByDataSourceIDRegionIDTypeID(0, 2, wolf).SellMedian);
             }
         }
 

@@ -210,6 +210,9 @@ namespace EveMeep3Main.UserControls
             }
             if (e.KeyChar == (char)27)
             {
+                // The cell's own text is put back, so losing the focus after the Hide stores
+                // nothing.
+                txtbox.Text = li.SubItems[subItemSelected].Text;
                 txtbox.Hide();
             }
         }
@@ -298,10 +301,11 @@ namespace EveMeep3Main.UserControls
                     {
                         // Rows are mapped back to regions through their displayed name. Duplicate
                         // regions among the selected rows are kept only once.
+                        // The wait row a failed download leaves names no region and is skipped.
                         string regionName = PricesListView.Items[PricesListView.SelectedIndices[selectedItemsOffset]].Text;
-                        long regionID = Helpers.GetRegion(regionName).RegionID;
-                        if (!RegionIDList.Contains(regionID))
-                            RegionIDList.Add(regionID);
+                        MapRegions region = Helpers.GetRegion(regionName);
+                        if (region != null && !RegionIDList.Contains(region.RegionID))
+                            RegionIDList.Add(region.RegionID);
                         selectedItemsOffset++;
                     }
                     foreach (long regionIDL in RegionIDList)
@@ -486,7 +490,9 @@ namespace EveMeep3Main.UserControls
                 start = end; // start value of next column is end value of last column
                 end += PricesListView.Columns[i + 1].Width; // get next column
             }
-            
+            // No row, or the one-cell wait row a failed download leaves, has no cell to select.
+            if (li == null || indexFinal >= li.SubItems.Count)
+                return;
             if (subItemSelected > 0 && lvi!=null)
             {
                 // Clears the previous cell highlight. The back color is restored from column 0,
@@ -709,7 +715,8 @@ namespace EveMeep3Main.UserControls
             lock (Pricing.Prices.PDataSet.PricesTable)
             {
                 row = Pricing.Prices.PDataSet.PricesTable.NewPricesTableRow();
-                if (PricesListView.SelectedIndices.Count > 0)
+                // The one-cell wait row a failed download leaves has no values to copy.
+                if (PricesListView.SelectedIndices.Count > 0 && PricesListView.SelectedItems[0].SubItems.Count > 10)
                 {
                     ListViewItem lvi = PricesListView.Items[PricesListView.SelectedIndices[0]];
                     // hard coded
