@@ -148,8 +148,11 @@ namespace Tests
                     regions.SelectedItem = " Default Region";
                     ToolStripButton manage = RunningProgram.Field<ToolStripButton>(page, "manageRegionsBt");
                     Assert.Equal("Configure DefaultRegion", manage.Text);
-                    RunningProgram.Answer(manage.PerformClick, b => Pick(b, "regionsLB", "Heimatar", "addSelectedRegionButton"));
+                    Form box = RunningProgram.Answer(manage.PerformClick, b => Pick(b, "regionsLB", "Heimatar", "addSelectedRegionButton"));
                     Assert.Equal(10000030, Prices.DefaultRegionID);
+                    // The region it replaced went back to the list of all regions.
+                    Assert.Equal(new[] { "Domain", "Sinq Laison", "The Forge", "Universe" },
+                        RunningProgram.Field<ListBox>(box, "regionsLB").Items.Cast<string>());
                     download.PerformClick();
                     Assert.True(RunningProgram.WaitFor(() => buy.Items.Count == 3 && sell.Items.Count == 3));
                     Assert.Equal(new[] { "Domain", "Heimatar" }, shown(buy));

@@ -367,8 +367,14 @@ namespace EveMeep3Main.UserControls
         private void addSelectedRegionButton_Click(object sender, EventArgs e)
         {
             //if current type is single only de the list of any previous selection
+            // and give it back to the all list once the picked region has left it
+            object[] previousRegions = new object[0];
             if (regionsLB.SelectionMode == SelectionMode.One)
+            {
+                previousRegions = new object[selectedRegionListbox.Items.Count];
+                selectedRegionListbox.Items.CopyTo(previousRegions, 0);
                 selectedRegionListbox.Items.Clear();
+            }
             
             //add the selected region to selected listbox if not already added!
             for (int i = 0; i < regionsLB.SelectedItems.Count; i++)
@@ -385,6 +391,7 @@ namespace EveMeep3Main.UserControls
 
             for (int i = selectedRegionsArray.Length - 1; i >= 0; i--)
                 regionsLB.Items.RemoveAt(selectedRegionsArray[i]);
+            regionsLB.Items.AddRange(previousRegions);
 
             this.regionsChanged = true;
         }
