@@ -105,6 +105,34 @@ namespace Tests
                     Assert.Equal(new[] { 500000001L, 500000101L }, Shown(tl));
                     tl.Filter = "installerID = 90000002";
                     Assert.Equal(new[] { 500000101L }, Shown(tl));
+                    // An expression the table cannot read keeps the previous filter.
+                    tl.Filter = "installerID =";
+                    Assert.Equal("installerID = 90000002", tl.Filter);
+                    Assert.Equal(new[] { 500000101L }, Shown(tl));
+
+                    // A finished invention is hatched green if every run succeeded, else red.
+                    var ada = prof.GetEntity(90000001).API.CriusIndustry;
+                    DateTime day = new DateTime(2026, 12, 13);
+                    foreach (var run in new[] { new { job = 500000801, hour = 2, successful = 2 }, new { job = 500000802, hour = 14, successful = 0 } })
+                    {
+                        ada.Rows.Add((long)run.job, 90000001, 30000142L, 8, 1000000801L, 691, 60003760L, 60003760L, 2,
+                            day.AddHours(run.hour), day.AddHours(run.hour + 3), 90000001, run.successful);
+                        Assert.True(tl.AddJob(run.job));
+                    }
+                    tl.Filter = "activityID = 8";
+                    using (Bitmap shot = new Bitmap(tl.Width, tl.Height))
+                    using (Graphics g = Graphics.FromImage(shot))
+                    {
+                        Call(tl, "OnPaint", new PaintEventArgs(g, tl.ClientRectangle));
+                        Func<long, string> hatch = id =>
+                        {
+                            Rectangle bar = Field<Dictionary<Rectangle, long>>(tl, "DisplayedJobs").Single(kv => kv.Value == id).Key;
+                            var pixels = Enumerable.Range(bar.Left + 1, bar.Width - 2).SelectMany(px => Enumerable.Range(bar.Top + 1, bar.Height - 2)
+                                .Select(py => shot.GetPixel(px, py))).Where(c => c.B < 60).ToList();
+                            return (pixels.Any(c => c.G > 100 && c.R < 60) ? "green" : "") + (pixels.Any(c => c.R > 200 && c.G < 60) ? "red" : "");
+                        };
+                        Assert.Equal(new[] { "green", "red" }, new[] { hatch(500000801L), hatch(500000802L) });
+                    }
                 }
                 finally
                 {

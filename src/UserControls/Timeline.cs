@@ -202,31 +202,37 @@ namespace EveMeep3Main.UserControls
 					return;
 				}
 
+				string previous= filter;
 				try
 				{
 					filter= value;
-					FilteredJobs.Clear();
 
 					List<DataRow> results= new List<DataRow>();
 					foreach (BaseEntity entry in Common.Profile.EntityList)
 					{
 						// DataTable.Select with an empty expression returns every row, which is
 						// how Initialize fills FilteredJobs with all jobs. An invalid expression
-						// throws and is swallowed below, leaving FilteredJobs cleared or partly
-						// filled.
+						// throws and is reported below, keeping the previous filter and
+						// FilteredJobs.
 						var dr= (entry.API.CriusIndustry as System.Data.DataTable).Select( filter );
 						results.AddRange( dr );
 					}
 
+					List<long> jobs= new List<long>();
 					for (int i= 0; i < results.Count; i++)
 					{
-						FilteredJobs.Add( (long)results[ i ][ "jobID" ] );
+						jobs.Add( (long)results[ i ][ "jobID" ] );
 					}
 
+					FilteredJobs.Clear();
+					FilteredJobs.AddRange( jobs );
 					Refresh();
 				}
-				catch
-				{ }
+				catch (Exception ex)
+				{
+					filter= previous;
+					Core.NotificationLog.RaiseNotifyEvent( this, "Timeline.Filter", Core.NotificationLog.NotificationLevel.Error, ex.Message );
+				}
 			}
 			get
 			{
@@ -820,9 +826,9 @@ namespace EveMeep3Main.UserControls
 			else if (dr.completedCharacterID == 0 && dr.endDate < DateTime.Now.ToUniversalTime()) //this is a uncompleted but past the end time job
 				StatusColor= Color.FromArgb( 150, StatusColor );
 
-			if (dr.activityID == 8 && dr.completedCharacterID != 0) //this is an invention job that was successfull
+			if (dr.activityID == 8 && dr.completedCharacterID != 0) //this is a finished invention job
 			{
-				if (dr.completedCharacterID != 0) //whether the job was 100% successful or not
+				if (dr.successfulRuns == dr.runs) //whether the job was 100% successful or not
 					CellColor= new System.Drawing.Drawing2D.HatchBrush( System.Drawing.Drawing2D.HatchStyle.LightUpwardDiagonal, Color.Green, StatusColor );
 				else
 					CellColor= new System.Drawing.Drawing2D.HatchBrush( System.Drawing.Drawing2D.HatchStyle.LightUpwardDiagonal, Color.Red, StatusColor );

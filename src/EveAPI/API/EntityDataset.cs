@@ -68,7 +68,8 @@ namespace EveAPI.API
                 AddColumns("jobID", typeof(long), "installerID", typeof(int), "solarSystemID", typeof(long),
                     "activityID", typeof(int), "blueprintID", typeof(long), "blueprintTypeID", typeof(int),
                     "blueprintLocationID", typeof(long), "outputLocationID", typeof(long), "runs", typeof(int),
-                    "startDate", typeof(DateTime), "endDate", typeof(DateTime), "completedCharacterID", typeof(int));
+                    "startDate", typeof(DateTime), "endDate", typeof(DateTime), "completedCharacterID", typeof(int),
+                    "successfulRuns", typeof(int));
                 PrimaryKey = new[] { Columns["jobID"] };
             }
         }
@@ -152,6 +153,7 @@ namespace EveAPI.API
             public DateTime startDate { get { return (DateTime)this["startDate"]; } }
             public DateTime endDate { get { return (DateTime)this["endDate"]; } }
             public int completedCharacterID { get { return (int)this["completedCharacterID"]; } }
+            public int successfulRuns { get { return (int)this["successfulRuns"]; } }
         }
 
         public class OrdersRow : DataRow
