@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
+using System.Linq;
 using System.Windows.Forms;
 using System.ComponentModel.Design;
 using EveAPI;
@@ -81,8 +82,9 @@ namespace EveMeep3Main.UserControls
                     if ((st + dur) < beginProductionTime) continue;
                     if ((st + dur) > beginProductionTime) return false;
                 }
-                else if (st > beginProductionTime)
+                else
                 {
+                    // A job starting at the same time overlaps as well.
                     if (st < endProductionTime) return false;
                     if (st > endProductionTime) continue;
                 }
@@ -90,7 +92,8 @@ namespace EveMeep3Main.UserControls
             return true;
         }
         /// <summary>
-        /// Walks the jobs in list order and moves the candidate start past each job that covers it.
+        /// Walks the jobs in order of their start times and moves the candidate start past each job
+        /// that covers it.
         /// For example, with now at 10:00 and a job from 11:00 lasting 2h, a 30m job returns 10:00
         /// because 10:30 is before 11:00. A 90m job moves the start to 13:00.
         /// </summary>
@@ -99,7 +102,7 @@ namespace EveMeep3Main.UserControls
             // Start times come from game data and are compared in UTC, so the current local time
             // is converted first.
             DateTime eTime = DateTime.Now.ToUniversalTime();
-            foreach (long jobid in Jobs)
+            foreach (long jobid in Jobs.OrderBy(j => m_startTimes[j]))
             {
                 DateTime st = m_startTimes[jobid];
                 TimeSpan dur = m_durations[jobid];
@@ -153,12 +156,16 @@ namespace EveMeep3Main.UserControls
             long i = 0;
             for(; i < jobids.Length; i++)
             {
+                // A job is removed only when no entity's industry table holds its id.
+                int missing = 0;
                 foreach (BaseEntity be in Common.Profile.EntityList)
                 {
                     // Checks each entity's industry table for the job id.
                     if (be.API.Industry.Select("jobID = " + jobids[i].ToString()).Length == 0)
-                        toRemove.Add(jobids[i]);
+                        missing++;
                 }
+                if (missing == Common.Profile.EntityList.Count)
+                    toRemove.Add(jobids[i]);
             }
             foreach (long jobid in toRemove)
             {
