@@ -122,11 +122,11 @@ namespace EveMeep3Main.UserControls
         }
         public bool AddJob(API.EntityDataset.IndustryRow job)
         {
-            // The time and material modifiers are taken from the first job offered to an empty
-            // line.
-            if (Count == 0) SetInitialData(job);
             if (!VerifyJob(job)) return false;
             if (!CheckTime(job)) return false;
+            // The time and material modifiers are taken from the first job added to an empty
+            // line.
+            if (Count == 0) SetInitialData(job);
             m_jobs.Add(job.jobID);
             m_startTimes[job.jobID] = job.beginProductionTime;
             // Only the length is stored. A job from 08:00 to 14:00 is stored as 6h.

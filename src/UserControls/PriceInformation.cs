@@ -134,17 +134,18 @@ namespace EveMeep3Main.UserControls
         }
         /// <summary>
         /// A zero binary date marks a price never updated, and it shows as blank padding. Other
-        /// dates use the "m" month-day pattern, for example "June 15" under en-US.
+        /// dates use the "m" month-day pattern, for example "June 15" under en-US. The stored UTC
+        /// time is compared and shown in local time.
         /// </summary>
         private string getRelativeTimeString(DateTime dt)
         {
             if(dt !=DateTime.FromBinary(0))
-                if(dt.Date==DateTime.Now.Date)
+                if(dt.ToLocalTime().Date==DateTime.Now.Date)
                     return "Today";
-                else if(dt.AddDays(1).Date==DateTime.Now.Date)
+                else if(dt.ToLocalTime().AddDays(1).Date==DateTime.Now.Date)
                     return "Yesterday";
                 else
-                    return dt.ToString("m");
+                    return dt.ToLocalTime().ToString("m");
             else
                 return "         ";
         }

@@ -41,6 +41,7 @@ namespace EveMeep3Main.UserControls
 		private SolidBrush gridBrush;
 		private SolidBrush headerBrush;
 		private Pen gridPen;
+		private Font headerFont= new Font( "Microsoft Sans Serif", 8 );
 		private DateTime endDate;
 		private Rectangle m_selection;
 		private Point porigin;
@@ -538,7 +539,10 @@ namespace EveMeep3Main.UserControls
 		{
 			//I Know i should make these variables separate and then make the pens and brushes only when the variables change, but thats too complicated
 
-			//gridlines
+			//gridlines; the last paint's pen and brushes are released first
+			gridPen?.Dispose();
+			gridBrush?.Dispose();
+			headerBrush?.Dispose();
 			gridBrush= new SolidBrush( gridColor );
 			gridPen= new Pen( gridBrush, lineThickness );
 
@@ -596,7 +600,7 @@ namespace EveMeep3Main.UserControls
 				rowHeight= minrowHeight;
 
 			//if we totalwidth is somehow greater than the height, leave it, otherwise set totalheight to that of the timeline container
-			if (rowHeight * currRow > Height)
+			if (rowHeight * currRow + headerHeight > Height)
 				totalHeight= rowHeight * currRow + headerHeight;
 			else
 				totalHeight= Height;
@@ -622,16 +626,16 @@ namespace EveMeep3Main.UserControls
 					Headers[ timediv ]= i; //store the value so we can reverse search this for the clicking event
 
 					if (timeLength == TimePeriod.Day)
-						g.DrawString( i.ToString(), new Font( "Microsoft Sans Serif", 8 ), new SolidBrush( Color.Black ), timediv, textalign );
+						g.DrawString( i.ToString(), headerFont, Brushes.Black, timediv, textalign );
 
 					if (timeLength == TimePeriod.Week)
-						g.DrawString( string.Format( "{0}, {1}", StartDate.AddDays( i ).DayOfWeek, StartDate.AddDays( i ).Day ), new Font( "Microsoft Sans Serif", 8 ), new SolidBrush( Color.Black ), timediv, textalign );
+						g.DrawString( string.Format( "{0}, {1}", StartDate.AddDays( i ).DayOfWeek, StartDate.AddDays( i ).Day ), headerFont, Brushes.Black, timediv, textalign );
 
 					if (timeLength == TimePeriod.Month)
-						g.DrawString( StartDate.AddDays( i ).Day.ToString(), new Font( "Microsoft Sans Serif", 8 ), new SolidBrush( Color.Black ), timediv, textalign );
+						g.DrawString( StartDate.AddDays( i ).Day.ToString(), headerFont, Brushes.Black, timediv, textalign );
 
 					if (timeLength == TimePeriod.Year)
-						g.DrawString( ((Months)StartDate.AddMonths( i ).Month).ToString(), new Font( "Microsoft Sans Serif", 8 ), new SolidBrush( Color.Black ), timediv, textalign );
+						g.DrawString( ((Months)StartDate.AddMonths( i ).Month).ToString(), headerFont, Brushes.Black, timediv, textalign );
 				}
 
 				//Grid lines
@@ -646,9 +650,9 @@ namespace EveMeep3Main.UserControls
 						Rectangle shade= new Rectangle( totalWidth / (short)timeLength * i, headerHeight + 1, totalWidth / (short)timeLength, totalHeight - (headerHeight + 1) );
 						g.DrawRectangle( gridPen, shade );
 						if (i % 2 == 0)
-							g.FillRectangle( new SolidBrush( Color.LightGray ), shade );
+							g.FillRectangle( Brushes.LightGray, shade );
 						else
-							g.FillRectangle( new SolidBrush( Color.DarkGray ), shade );
+							g.FillRectangle( Brushes.DarkGray, shade );
 					}
 
 					//Horizontal
@@ -667,6 +671,7 @@ namespace EveMeep3Main.UserControls
 					Pen CurrentTime= new Pen( Color.Crimson, -1 );
 					int position= (int)((((decimal)((DateTime.Now.ToUniversalTime() - startDate)).TotalSeconds)) * ppersec);
 					g.DrawLine( CurrentTime, position, 0, position, totalHeight );
+					CurrentTime.Dispose();
 				}
 			}
 			catch (Exception ex)
@@ -850,7 +855,9 @@ namespace EveMeep3Main.UserControls
 			//actually draw the stuff we stored the info about
 			g.DrawRectangle( blackPen, rec );
 			g.FillRectangle( CellColor, rec );
-			g.DrawString( ItemPrintString, new Font( "Courier New", 8 ), new SolidBrush( TextColor ), rec, textalign );
+			using (Font textFont= new Font( "Courier New", 8 ))
+			using (Brush textBrush= new SolidBrush( TextColor ))
+				g.DrawString( ItemPrintString, textFont, textBrush, rec, textalign );
 
 			//needs disposal since its only temporary
 			blackPen.Dispose();
@@ -863,7 +870,8 @@ namespace EveMeep3Main.UserControls
 			if (multiselect)
 			{
 				g.DrawRectangle( gridPen, Selection );
-				g.FillRectangle( new SolidBrush( Color.FromArgb( 60, Color.Black ) ), Selection );
+				using (Brush selectionBrush= new SolidBrush( Color.FromArgb( 60, Color.Black ) ))
+					g.FillRectangle( selectionBrush, Selection );
 			}
 		}
 		#endregion
