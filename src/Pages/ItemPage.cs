@@ -363,14 +363,14 @@ namespace EveMeep3Main.Pages
 
     private string getRelativeTimeString(DateTime dt)
     {
-      // DateTime.FromBinary(0) means "never updated" and shows as blank padding. The calendar
-      // dates are compared, so a value from the same day of an earlier year is no "Today", and on
-      // 1 January a value from 31 December gives "Yesterday". The "m" format prints the month and
-      // day.
+      // DateTime.FromBinary(0) means "never updated" and shows as blank padding. The stored UTC
+      // time is compared and shown in local time, by calendar date, so a value from the same day
+      // of an earlier year is no "Today", and on 1 January a value from 31 December gives
+      // "Yesterday". The "m" format prints the month and day.
       if (dt != DateTime.FromBinary(0))
-        if (dt.Date == DateTime.Now.Date) return "Today";
-        else if (dt.AddDays(1).Date == DateTime.Now.Date) return "Yesterday";
-        else return dt.ToString("m");
+        if (dt.ToLocalTime().Date == DateTime.Now.Date) return "Today";
+        else if (dt.ToLocalTime().AddDays(1).Date == DateTime.Now.Date) return "Yesterday";
+        else return dt.ToLocalTime().ToString("m");
       else return "         ";
     }
     private void LoadOrders(List<long> regionList)
