@@ -108,18 +108,18 @@ namespace EveMeep3Main
 
             // A job counts as finished once its end date is past in UTC and no character has
             // completed it yet; endDate is compared as a UTC time.
-            var roll1 = from ind in entity.API.CriusIndustry
+            var finishedJobs = from ind in entity.API.CriusIndustry
                         where DateTime.Now.ToUniversalTime() > ind.endDate && ind.completedCharacterID == 0
                         select new { ind.blueprintTypeID, ind.installerID, ind.activityID, ind.completedCharacterID };
 
-            foreach (var roll in roll1)
+            foreach (var job in finishedJobs)
             {
                 // Invention jobs are skipped here, so the Invention case below is never reached.
-                if (roll.completedCharacterID == 0 && roll.activityID != ScienceIndustry.ACTIVITYID_INVENTION)
+                if (job.completedCharacterID == 0 && job.activityID != ScienceIndustry.ACTIVITYID_INVENTION)
                 {
                     sb = new StringBuilder();
 
-                    switch (roll.activityID)
+                    switch (job.activityID)
                     {
                         case ScienceIndustry.ACTIVITYID_MANUFACTURE:
                             sb.Append("Production - ");
@@ -138,20 +138,20 @@ namespace EveMeep3Main
                             break;
                     }
 
-                    EveDatabaseDataSet.invTypesRow type = CoreClass.EveDataset.invTypes.FindBytypeID(roll.blueprintTypeID);
+                    EveDatabaseDataSet.invTypesRow type = CoreClass.EveDataset.invTypes.FindBytypeID(job.blueprintTypeID);
                     // Falls back to the raw type ID when the blueprint type is not in the static
                     // dataset.
                     if(type != null)
                         sb.Append(type.typeName);
                     else
-                        sb.Append(roll.blueprintTypeID.ToString());
+                        sb.Append(job.blueprintTypeID.ToString());
 
                     // The entity's own name is used when it installed the job; any other installer
                     // is looked up by ID in the current profile.
-                    if (entity.ID == roll.installerID)
+                    if (entity.ID == job.installerID)
                         sb.Append(" : " + entity.Name);
                     else
-                        sb.Append(" : " + UserControls.Timeline.FindNameOfInstaller(roll.installerID));
+                        sb.Append(" : " + UserControls.Timeline.FindNameOfInstaller(job.installerID));
 
                     msg.AppendLine(sb.ToString());
                     total++;
