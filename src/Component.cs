@@ -531,7 +531,7 @@ namespace EveMeep3Main
         private static String DownloadFile(String uri, String filepath)
         {
             string result = "";
-            string result2 = "";
+            string firstError = "";
             try
             {
                 using (WebClient client = new WebClient())
@@ -541,7 +541,7 @@ namespace EveMeep3Main
                 }
                 catch (Exception nde)
                 {
-                    result2 = nde.Message + "\r\n" + nde.InnerException + "\r\n" + nde.StackTrace;
+                    firstError = nde.Message + "\r\n" + nde.InnerException + "\r\n" + nde.StackTrace;
 
                     WebProxy proxy = null;
                     try
@@ -563,7 +563,7 @@ namespace EveMeep3Main
             }
             catch (Exception iee)
             {
-                result = result2 + "\r\n" + iee.Message + "\r\n" + iee.InnerException + "\r\n" + iee.StackTrace;
+                result = firstError + "\r\n" + iee.Message + "\r\n" + iee.InnerException + "\r\n" + iee.StackTrace;
             }
             return result;
         }

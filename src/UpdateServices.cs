@@ -33,9 +33,7 @@ namespace EveMeep3Main
 
         static Assembly LoadAssembly(object sender, ResolveEventArgs args)
         {
-            Assembly y = Assembly.GetExecutingAssembly();
-            string _z = y.Location;
-            return y;
+            return Assembly.GetExecutingAssembly();
         }
 
         static List<Component> componentsList = null;
@@ -56,12 +54,10 @@ namespace EveMeep3Main
             // Always overwrites the cached list, so entries returned earlier by GetComponentsList
             // are not the ones saved here.
             componentsList = GetComponents();
-            string filePath = Path.GetTempFileName();
 
-            // The temp file above is deleted and its name replaced at once. m_updateFile must
-            // already be set, as SaveComponentVersions2File does, or the write fails and null is returned.
-            File.Delete(filePath);
-            filePath = m_updateFile;
+            // m_updateFile must already be set, as SaveComponentVersions2File does, or the write
+            // fails and null is returned.
+            string filePath = m_updateFile;
             try
             {
                 XmlSerializer serializer = new XmlSerializer(typeof(List<Component>));
@@ -116,28 +112,28 @@ namespace EveMeep3Main
         {
            
             List<Component> plugins = new List<Component>();
-            foreach (EveMeep3Main.Types.AvailablePlugin shortPlugin in Common.Plugins.AvailablePlugins)
+            foreach (EveMeep3Main.Types.AvailablePlugin plugin in Common.Plugins.AvailablePlugins)
             {
                 plugins.Add(new Component()
                 {
-                    Name = shortPlugin.Instance.Name,
-                    FileName = GetFileName(shortPlugin.AssemblyPath, true),
+                    Name = plugin.Instance.Name,
+                    FileName = GetFileName(plugin.AssemblyPath, true),
                     ComponentType = Component.Type.Plugin,
-                    CurrentVersion = new Version(shortPlugin.Instance.Version),
-                    FilePath = shortPlugin.AssemblyPath,
-                    CurrentMD5 = Component.GetMD5HashFromFile(shortPlugin.AssemblyPath)
+                    CurrentVersion = new Version(plugin.Instance.Version),
+                    FilePath = plugin.AssemblyPath,
+                    CurrentMD5 = Component.GetMD5HashFromFile(plugin.AssemblyPath)
                 });
 
 
                 // Each required file of a plugin becomes its own entry directly after the plugin.
-                if (shortPlugin.Instance.RequiredFiles != null)
+                if (plugin.Instance.RequiredFiles != null)
                 {
                     //Include required files, dll files and more
 
 
-                    for (int i = 0; i < shortPlugin.Instance.RequiredFiles.Length; i++)
+                    for (int i = 0; i < plugin.Instance.RequiredFiles.Length; i++)
                     {
-                        string rf = shortPlugin.Instance.RequiredFiles[i];
+                        string rf = plugin.Instance.RequiredFiles[i];
                         plugins.Add(new Component()
                         {
                             Name = GetFileName(rf, false),
@@ -243,7 +239,7 @@ namespace EveMeep3Main
                 if (!helpFile.Exists)
                     return null;
 
-                const string t_version = "Evemeep_help_version";
+                const string versionMarker = "Evemeep_help_version";
 
                 try
                 {
@@ -253,18 +249,18 @@ namespace EveMeep3Main
 
                         do
                         {
-                            b = r.ReadBytes((int)5000);
+                            b = r.ReadBytes(5000);
                             // Scans each chunk for the marker text by comparing bytes to chars, so
                             // it matches only a single-byte encoding of the marker. The loop stops
                             // short of the chunk end so the marker never reads past the buffer.
-                            for (int i = 0; i < b.Length - t_version.ToCharArray().Length; i++)
+                            for (int i = 0; i < b.Length - versionMarker.Length; i++)
                             {
                                 // is this the region we're looking for?
                                 bool match = true;
                                 int j;
-                                for (j = 0; (match && j < t_version.ToCharArray().Length); j++)
+                                for (j = 0; (match && j < versionMarker.Length); j++)
                                 {
-                                    if (b[i + j] != t_version.ToCharArray()[j]) match = false;
+                                    if (b[i + j] != versionMarker[j]) match = false;
                                 }
 
                                 if (match)
@@ -282,11 +278,11 @@ namespace EveMeep3Main
                                     Array.Copy(b, i + j + 1, chars, 0, n - 2);
 
                                     // convert byte array to string
-                                    string strString = new string(chars);
+                                    string versionText = new string(chars);
 
                                     var component = new Component()
                                     {
-                                        CurrentVersion = new Version(strString),
+                                        CurrentVersion = new Version(versionText),
                                         ComponentType = Component.Type.Other,
                                         FilePath = filePath,
                                         FileName = m_HelpFileName,
@@ -300,8 +296,8 @@ namespace EveMeep3Main
                             // Steps back by the marker length so a marker split across two
                             // 5000-byte chunks is found in the next read. The loop ends once a
                             // read returns no more than the marker length.
-                            r.BaseStream.Position -= (long)t_version.ToCharArray().Length;
-                        } while (b.Length > t_version.ToCharArray().Length);
+                            r.BaseStream.Position -= versionMarker.Length;
+                        } while (b.Length > versionMarker.Length);
                     }
                 }
                 catch (Exception e)
@@ -310,8 +306,6 @@ namespace EveMeep3Main
                     return null;
                 }
 
-                Version v = Core.CoreClass.DBVersion;
-               
             }
             catch
             {
