@@ -319,19 +319,19 @@ namespace EveMeep3Main.Pages {
                                     Name = iJobs[i].blueprintTypeID.ToString()
                                 };
                                 switch (iJobs[i].activityID) {
-                                    case 1:
+                                    case ScienceIndustry.ACTIVITYID_MANUFACTURE:
                                         item.SubItems.Add("Production");
                                         break;
-                                    case 3:
+                                    case ScienceIndustry.ACTIVITYID_RESEARCH_TIME:
                                         item.SubItems.Add("Production Efficency");
                                         break;
-                                    case 4:
+                                    case ScienceIndustry.ACTIVITYID_RESEARCH_MATERIAL:
                                         item.SubItems.Add("Material Efficiency");
                                         break;
-                                    case 5:
+                                    case ScienceIndustry.ACTIVITYID_COPY:
                                         item.SubItems.Add("Copy");
                                         break;
-                                    case 8:
+                                    case ScienceIndustry.ACTIVITYID_INVENTION:
                                         item.SubItems.Add("Invention");
                                         break;
                                 }
@@ -449,7 +449,7 @@ namespace EveMeep3Main.Pages {
 				sorter.SortColumn = e.Column;
 				sorter.Order = SortOrder.Ascending;
 			}
-			((ListView)sender).Sort();
+			lView.Sort();
 			lView.EndUpdate();
 		}
 
