@@ -273,7 +273,7 @@ namespace EveMeep3Main.Pages
       }
       
       // Perform the sort with these new sort options.
-      ((ListView)sender).Sort();      
+      tosort.Sort();      
 
       tosort.EndUpdate();
     }
@@ -316,8 +316,7 @@ namespace EveMeep3Main.Pages
 
       foreach (BaseEntity be in Common.Profile.EntityList)
       {
-        EntityDataset.AssetsDataTable tempts = be.API.Assets;
-        IEnumerable<EntityDataset.AssetsRow> aTable = from a in tempts where a.typeID == m_typeID select a;
+        IEnumerable<EntityDataset.AssetsRow> aTable = from a in be.API.Assets where a.typeID == m_typeID select a;
         // A group is added for every entity, even one that holds none of this item.
         ListViewGroup lvg = assetListView.Groups.Add(be.Name, "Collections of " + nameLabel.Text + " owned by " + be.Name);
         lvg.Tag = be.ID;
@@ -343,7 +342,7 @@ namespace EveMeep3Main.Pages
       ListViewGroup lvgTotals = assetListView.Groups.Add("Totals", "Totals");
       ListViewItem lviTotals = new ListViewItem("Total of all items", lvgTotals);
       lviTotals.SubItems.Add(count.ToString("N0"));
-      total = (decimal)count * m_SellitemPrice;
+      total = count * m_SellitemPrice;
       lviTotals.SubItems.Add(total.ToString("N2"));
 
       assetListView.Items.Add(lviTotals);
@@ -504,9 +503,8 @@ namespace EveMeep3Main.Pages
 
         foreach (int rid in regionList)
         {
-          Pricing.PricesDataSet.OrdersCacheTimeDataTable cach = Prices.PDataSet.OrdersCacheTime;
           IEnumerable<Pricing.PricesDataSet.OrdersCacheTimeRow> cd =
-          from a in cach where a.typeID == m_typeID && a.regionID == rid select a;
+          from a in Prices.PDataSet.OrdersCacheTime where a.typeID == m_typeID && a.regionID == rid select a;
 
           foreach (Pricing.PricesDataSet.OrdersCacheTimeRow ocr in cd)
           {
@@ -587,16 +585,15 @@ namespace EveMeep3Main.Pages
       lvi.SubItems.Add(orow.price.ToString("N2"));
       // Expiry is the issue date plus duration in days, shown as a short date. The sorter reads
       // column 5 as a DateTime.
-      lvi.SubItems.Add((orow.issued.AddDays((double)orow.duration)).ToShortDateString());
+      lvi.SubItems.Add((orow.issued.AddDays(orow.duration)).ToShortDateString());
 
       bool mine = false;
       if (Common.Profile != null)
       {
         foreach (BaseEntity be in Common.Profile.EntityList)
         {
-          EntityDataset.OrdersDataTable test = be.API.Orders;
           // First() cannot throw here, because the Count check already found a matching orderID.
-          if (test.Count(w => w.orderID == orow.orderID) > 0)
+          if (be.API.Orders.Count(w => w.orderID == orow.orderID) > 0)
           {            
             EntityDataset.OrdersRow myOrderRow =
               (from o in be.API.Orders where o.orderID == orow.orderID select o).First();
@@ -927,8 +924,8 @@ namespace EveMeep3Main.Pages
     {
       if (historyGraph.InvokeRequired)
       {
-        Action indownloadadta = delegate(){ LoadHistoryData(region); };
-        historyGraph.Invoke(indownloadadta);
+        Action action = delegate(){ LoadHistoryData(region); };
+        historyGraph.Invoke(action);
         return;
       }
       if (region == 0)
