@@ -111,14 +111,14 @@ namespace EveMeep3Main.UserControls
             {
                 priorityOrder = Pricing.Prices.PDataSet.ItemTypeDefaults.Where(o => o.typeID == 0).OrderBy(o => o.priority).ToList<PricesDataSet.ItemTypeDefaultsRow>();
             }
-            foreach (PricesDataSet.ItemTypeDefaultsRow xu in priorityOrder)
+            foreach (PricesDataSet.ItemTypeDefaultsRow defaultsRow in priorityOrder)
             {
-                ListViewItem lvitem = defaultSelectionsListView.Items.Add(xu.name);
+                ListViewItem lvitem = defaultSelectionsListView.Items.Add(defaultsRow.name);
                 // regionID 0 stands for whatever the current default region is, and it is shown
                 // under that region's name.
-                if (xu.regionID == 0) lvitem.SubItems.Add(Helpers.GetRegion(Pricing.Prices.DefaultRegionID).RegionName);
-                else lvitem.SubItems.Add(Helpers.GetRegion(xu.regionID).RegionName);
-                lvitem.SubItems.Add(Pricing.Prices.GetPricingTypeString((PricingType)xu.pricingType));
+                if (defaultsRow.regionID == 0) lvitem.SubItems.Add(Helpers.GetRegion(Pricing.Prices.DefaultRegionID).RegionName);
+                else lvitem.SubItems.Add(Helpers.GetRegion(defaultsRow.regionID).RegionName);
+                lvitem.SubItems.Add(Pricing.Prices.GetPricingTypeString((PricingType)defaultsRow.pricingType));
             }
             // adapt
             if (isBP)
@@ -173,7 +173,7 @@ namespace EveMeep3Main.UserControls
                 lvitem.SubItems.Add(row.BuyMedian.ToString("N2"));
                 // Buy Last is shown only for region 1. Other regions get an empty cell, and
                 // setDefaultPricePicker disables assigning buyLast for them.
-                if (row.RegionID == 1L) lvitem.SubItems.Add(row.BuyLast.ToString("N2"));
+                if (row.RegionID == Helpers.UniverseRegionID) lvitem.SubItems.Add(row.BuyLast.ToString("N2"));
                 else lvitem.SubItems.Add("");
                 lvitem.SubItems.Add(row.SellMean.ToString("N2"));
                 lvitem.SubItems.Add(row.SellHigh.ToString("N2"));
@@ -183,7 +183,7 @@ namespace EveMeep3Main.UserControls
                 {
                     // For blueprints the cost column is filled only on the contract row (region
                     // 2).
-                    if (row.RegionID == 2L) lvitem.SubItems.Add(row.BuildCost.ToString("N2"));
+                    if (row.RegionID == Helpers.ContractRegionID) lvitem.SubItems.Add(row.BuildCost.ToString("N2"));
                     else lvitem.SubItems.Add("");
                 }
                 else
@@ -204,12 +204,12 @@ namespace EveMeep3Main.UserControls
         private void EditOver(object sender, KeyPressEventArgs e)
         {
             TextBox txtbox = (TextBox)sender;
-            if (e.KeyChar == (char)13)
+            if (e.KeyChar == (char)Keys.Enter)
             {
                 UpdateListViewItem(txtbox.Text);
                 txtbox.Hide();
             }
-            if (e.KeyChar == (char)27)
+            if (e.KeyChar == (char)Keys.Escape)
             {
                 // The cell's own text is put back, so losing the focus after the Hide stores
                 // nothing.
@@ -234,13 +234,13 @@ namespace EveMeep3Main.UserControls
                 if (li.ListView == PricesListView)
                 {
                     // only for Contract region!!!
-                    int regionID = 2; // contract
+                    long regionID = Helpers.ContractRegionID;
                     // Only the contract row with DataSourceID 0 takes edits. Columns 1 to 4 and 6
                     // to 10 map to fields here. Column 5 (Buy Last) has no case, and
                     // OnMouseClickPricesList never opens the box on it.
                     lock (Pricing.Prices.PDataSet.PricesTable)
                     {
-                        PricesDataSet.PricesTableRow row = Pricing.Prices.PDataSet.PricesTable.FindByDataSourceIDRegionIDTypeID(0, (long)regionID, m_typeID);
+                        PricesDataSet.PricesTableRow row = Pricing.Prices.PDataSet.PricesTable.FindByDataSourceIDRegionIDTypeID(0, regionID, m_typeID);
                         if (row == null)
                             return; // some entry is missing
                         decimal value;
@@ -285,7 +285,7 @@ namespace EveMeep3Main.UserControls
                         row.LastUpdated = DateTime.Now.ToUniversalTime();
                         row.AcceptChanges();
                     }
-                    Pricing.Prices.RaisePriceChangedEvent(m_typeID, (long)regionID);
+                    Pricing.Prices.RaisePriceChangedEvent(m_typeID, regionID);
                 }
             }
         }
@@ -309,9 +309,8 @@ namespace EveMeep3Main.UserControls
                             RegionIDList.Add(region.RegionID);
                         selectedItemsOffset++;
                     }
-                    foreach (long regionIDL in RegionIDList)
+                    foreach (long regionID in RegionIDList)
                     {
-                        int regionID = (int)regionIDL;
                         // Deletes the rows of every data source for this type and region, not only
                         // the manual one.
                         List<PricesDataSet.PricesTableRow> RowsToDelete =
@@ -351,8 +350,7 @@ namespace EveMeep3Main.UserControls
             // raise event at all deep affections and store for deligating non event creating affections
             foreach (long regionID in RegionIDList)
             {
-                int ri = (int)regionID;
-                Pricing.Prices.RaisePriceChangedEvent(m_typeID, (long)ri);
+                Pricing.Prices.RaisePriceChangedEvent(m_typeID, regionID);
             }
         }
         private void downloadPriceBt_Click(object sender, EventArgs e)
@@ -385,8 +383,7 @@ namespace EveMeep3Main.UserControls
                     bool success2 = true;
                     foreach (long regionID in Pricing.Prices.GetPriceDefaultRegions())
                     {
-                        int rid = (int)regionID;
-                        if (Pricing.Prices.GetItemPrice(m_typeID, rid) == -1)
+                        if (Pricing.Prices.GetItemPrice(m_typeID, regionID) == -1)
                             success2 = false;
                     }
                     if (success2)
@@ -440,24 +437,18 @@ namespace EveMeep3Main.UserControls
                     {
                         // Each name overwrites the previous one, so if several come back, the last
                         // one becomes the default region.
-                        foreach (string item in rb.GetDefaultPriceRegions())
+                        foreach (string regionName in rb.GetDefaultPriceRegions())
                         {
-                            {
-                                string regionName = item;
-                                Pricing.Prices.DefaultRegionID = Helpers.GetRegion(regionName).RegionID;
-                            }
+                            Pricing.Prices.DefaultRegionID = Helpers.GetRegion(regionName).RegionID;
                         }
 
                     }
                     else
                     {
                         List<long> RegionIDs = new List<long>();
-                        foreach (string item in rb.GetDefaultPriceRegions())
+                        foreach (string regionName in rb.GetDefaultPriceRegions())
                         {
-                            {
-                                string regionName = item;
-                                RegionIDs.Add(Helpers.GetRegion(regionName).RegionID);
-                            }
+                            RegionIDs.Add(Helpers.GetRegion(regionName).RegionID);
                         }
                         Pricing.Prices.SetPriceDefaultRegions(RegionIDs);
 
@@ -530,7 +521,7 @@ namespace EveMeep3Main.UserControls
                 return;
             // Editing in place is allowed only on the contract row (region 2), the only row
             // UpdateListViewItem writes to.
-            if (lvi.Text != Helpers.GetRegion(2L).RegionName)
+            if (lvi.Text != Helpers.GetRegion(Helpers.ContractRegionID).RegionName)
                 return;
             if (subItemSelected > 0 && subItemSelected != 5 && subItemSelected < PricesListView.Columns.Count - 1)
             {
@@ -630,7 +621,7 @@ namespace EveMeep3Main.UserControls
                         break;
                     case 5:
                         // buyLast is assignable only from region 1, the only region that shows it.
-                        if (lvi.Text != Helpers.GetRegion(1L).RegionName)
+                        if (lvi.Text != Helpers.GetRegion(Helpers.UniverseRegionID).RegionName)
                             bt_Enabled = false;
                         pt = PricingType.buyLast;
                         break;
@@ -693,7 +684,7 @@ namespace EveMeep3Main.UserControls
                 IEnumerable<PricesDataSet.PricesTableRow> rows = Pricing.Prices.PDataSet.PricesTable.Where(w => w.TypeID == m_typeID);
                 foreach (PricesDataSet.PricesTableRow row in rows)
                 {
-                    if (Pricing.Prices.GetItemPrice(m_typeID, (long)row.RegionID) == -1)
+                    if (Pricing.Prices.GetItemPrice(m_typeID, row.RegionID) == -1)
                         success = false;
                 }
             }
@@ -706,8 +697,8 @@ namespace EveMeep3Main.UserControls
         /// </summary>
         private void AddManualPriceBt_Click(object sender, EventArgs e)
         {
-            int regionID = 2; // contract
-            PricesDataSet.PricesTableRow row = Pricing.Prices.PDataSet.PricesTable.FindByDataSourceIDRegionIDTypeID(0, (long)regionID, m_typeID);
+            long regionID = Helpers.ContractRegionID;
+            PricesDataSet.PricesTableRow row = Pricing.Prices.PDataSet.PricesTable.FindByDataSourceIDRegionIDTypeID(0, regionID, m_typeID);
             if (row != null)
             {
                 MessageBox.Show("manual price entry already present");
@@ -761,7 +752,7 @@ namespace EveMeep3Main.UserControls
                 Pricing.Prices.PDataSet.PricesTable.AddPricesTableRow(row);
                 Pricing.Prices.PDataSet.PricesTable.AcceptChanges();
             }
-            Pricing.Prices.RaisePriceChangedEvent(m_typeID, (long)regionID);
+            Pricing.Prices.RaisePriceChangedEvent(m_typeID, regionID);
         }
         /// <summary>
         /// Names must be unique in the list. A new entry starts with the default region and the
@@ -771,9 +762,9 @@ namespace EveMeep3Main.UserControls
         {
             if (customPTEditBox.Text == "")
                 return;
-            foreach (ListViewItem xu in defaultSelectionsListView.Items)
+            foreach (ListViewItem item in defaultSelectionsListView.Items)
             {
-                if (xu.Text == customPTEditBox.Text)
+                if (item.Text == customPTEditBox.Text)
                 {
                     MessageBox.Show("Name must not exist already");
                     return;
@@ -787,7 +778,6 @@ namespace EveMeep3Main.UserControls
         {
             if (defaultSelectionsListView.SelectedIndices.Count > 0)
             {
-                int index = defaultSelectionsListView.SelectedIndices[0];
                 ListViewItem liv = defaultSelectionsListView.SelectedItems[0];
                 // Built-in names are recognised by GetPricingDefaultValue and cannot be removed.
                 if (Pricing.Prices.GetPricingDefaultValue(liv.Text) != PricingDefault.unknown) // only not default
@@ -834,36 +824,35 @@ namespace EveMeep3Main.UserControls
             List<PricesDataSet.ItemTypeDefaultsRow> priorityOrder =
                 Pricing.Prices.PDataSet.ItemTypeDefaults.Where(o => o.typeID == m_typeID).ToList<PricesDataSet.ItemTypeDefaultsRow>();
             // store affected regions
-            List<long> refenced_affectations = new List<long>();
+            List<long> affectedRegions = new List<long>();
             foreach (PricesDataSet.ItemTypeDefaultsRow iddr in priorityOrder) 
             {
                 // Regions of the removed rows are collected too, so listeners for a region that is
                 // no longer referenced are also notified.
-                if (!refenced_affectations.Contains(iddr.regionID)) refenced_affectations.Add(iddr.regionID);
+                if (!affectedRegions.Contains(iddr.regionID)) affectedRegions.Add(iddr.regionID);
                 Pricing.Prices.PDataSet.ItemTypeDefaults.RemoveItemTypeDefaultsRow(iddr);
             }
             Pricing.Prices.PDataSet.ItemTypeDefaults.AcceptChanges();
             int priority = 0;
-            // add new, and refrenced_affectations only if not present
-            foreach (ListViewItem xu in defaultSelectionsListView.Items)
+            // add new, and affectedRegions only if not present
+            foreach (ListViewItem item in defaultSelectionsListView.Items)
             {
                 PricesDataSet.ItemTypeDefaultsRow iddr = Pricing.Prices.PDataSet.ItemTypeDefaults.NewItemTypeDefaultsRow();
                 iddr.typeID = m_typeID;
-                iddr.name = xu.Text;
+                iddr.name = item.Text;
                 iddr.priority = priority++;
                 // The region is resolved from its displayed name, so a row that showed the default
                 // region for regionID 0 is stored with that concrete region ID.
-                iddr.regionID = Helpers.GetRegion(xu.SubItems[1].Text).RegionID;
-                iddr.pricingType = (int)Pricing.Prices.GetPricingTypeValue(xu.SubItems[2].Text);
+                iddr.regionID = Helpers.GetRegion(item.SubItems[1].Text).RegionID;
+                iddr.pricingType = (int)Pricing.Prices.GetPricingTypeValue(item.SubItems[2].Text);
                 Pricing.Prices.PDataSet.ItemTypeDefaults.AddItemTypeDefaultsRow(iddr);
-                if (!refenced_affectations.Contains(iddr.regionID)) refenced_affectations.Add(iddr.regionID);
+                if (!affectedRegions.Contains(iddr.regionID)) affectedRegions.Add(iddr.regionID);
             }
             Pricing.Prices.PDataSet.ItemTypeDefaults.AcceptChanges();
             // need to sync prices. Don't call InitializePricesTab() because clears the list
-            foreach (long regionID in refenced_affectations)
+            foreach (long regionID in affectedRegions)
             {
-                int ri = (int)regionID;
-                Pricing.Prices.RaisePriceChangedEvent(m_typeID, (long)ri);
+                Pricing.Prices.RaisePriceChangedEvent(m_typeID, regionID);
             }
         }
 
@@ -875,9 +864,9 @@ namespace EveMeep3Main.UserControls
             // delete for m_typeID from ItemTyperDefaults
             List<PricesDataSet.ItemTypeDefaultsRow> priorityOrder =
                 Pricing.Prices.PDataSet.ItemTypeDefaults.Where(o => o.typeID == m_typeID).ToList<PricesDataSet.ItemTypeDefaultsRow>();
-            foreach (PricesDataSet.ItemTypeDefaultsRow xu in priorityOrder)
+            foreach (PricesDataSet.ItemTypeDefaultsRow defaultsRow in priorityOrder)
             {
-                Pricing.Prices.PDataSet.ItemTypeDefaults.RemoveItemTypeDefaultsRow(xu);
+                Pricing.Prices.PDataSet.ItemTypeDefaults.RemoveItemTypeDefaultsRow(defaultsRow);
             }
             Pricing.Prices.PDataSet.ItemTypeDefaults.AcceptChanges();
             InitializePricesTab();
