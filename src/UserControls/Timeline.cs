@@ -61,13 +61,13 @@ namespace EveMeep3Main.UserControls
 		public class TimelineClickEventArgs: EventArgs
 		{
 			public long ClickedID;
-			public TimelineClickEventArgs( long m_region ) => ClickedID = m_region;
+			public TimelineClickEventArgs( long clickedID ) => ClickedID = clickedID;
 		}
 
 		public event EventHandler OnRowChanged;
 		public event EventHandler OnLoadingFinished;
-		public event EventHandler<TimelineClickEventArgs> HeaderClickedEvent;private void RaiseHeaderClickedEvent(object sender, long m_headerID) =>RaiseHeaderClickedEvent(sender, new TimelineClickEventArgs(m_headerID));private void RaiseHeaderClickedEvent(object sender, TimelineClickEventArgs args ) => HeaderClickedEvent?.Invoke( sender, args );
-		public event EventHandler<TimelineClickEventArgs> JobClickedEvent;private void RaiseJobClickedEvent(object sender, long m_headerID) =>RaiseJobClickedEvent(sender, new TimelineClickEventArgs(m_headerID));private void RaiseJobClickedEvent(object sender, TimelineClickEventArgs args ) => JobClickedEvent?.Invoke( sender, args );
+		public event EventHandler<TimelineClickEventArgs> HeaderClickedEvent;private void RaiseHeaderClickedEvent(object sender, long headerID) =>RaiseHeaderClickedEvent(sender, new TimelineClickEventArgs(headerID));private void RaiseHeaderClickedEvent(object sender, TimelineClickEventArgs args ) => HeaderClickedEvent?.Invoke( sender, args );
+		public event EventHandler<TimelineClickEventArgs> JobClickedEvent;private void RaiseJobClickedEvent(object sender, long jobID) =>RaiseJobClickedEvent(sender, new TimelineClickEventArgs(jobID));private void RaiseJobClickedEvent(object sender, TimelineClickEventArgs args ) => JobClickedEvent?.Invoke( sender, args );
 		#endregion
 		#region UI
 
@@ -348,8 +348,7 @@ namespace EveMeep3Main.UserControls
 					var dr= entry.API.CriusIndustry.Select( "jobID = " + JobID.ToString() );
 					if (dr.Length > 0)
 					{
-						var value= (EveAPI.API.EntityDataset.CriusIndustryRow)dr[ 0 ];
-						return value;
+						return (EveAPI.API.EntityDataset.CriusIndustryRow)dr[ 0 ];
 					}
 				}
 				return null;
@@ -369,8 +368,7 @@ namespace EveMeep3Main.UserControls
 					var dr= entry.API.MemberTracking.Select( "characterID = " + installerID.ToString() );
 					if (dr.Length > 0)
 					{
-						var value= (EveAPI.API.EntityDataset.MemberTrackingRow)dr[ 0 ];
-						return value.name;
+						return ((EveAPI.API.EntityDataset.MemberTrackingRow)dr[ 0 ]).name;
 					}
 				}
 				// Returns null when the character is in no member tracking table; the tooltip then
@@ -492,15 +490,15 @@ namespace EveMeep3Main.UserControls
 			// Rows are copied to an array first because RemoveRow modifies RowItems, which cannot
 			// change while being enumerated. Rows are removed only after the loop.
 			RowItems.Values.CopyTo( rows, 0 );
-			List<long> removeist= new List<long>();
+			List<long> removeList= new List<long>();
 			for (int i= 0; i < rows.Length; i++)
 			{
 				rows[ i ].Clean();
 				if (rows[ i ].Count() == 0)
-					removeist.Add( rows[ i ].LocationID );
+					removeList.Add( rows[ i ].LocationID );
 			}
 
-			foreach (var entry in removeist)
+			foreach (var entry in removeList)
 				RemoveRow( entry );
 		}
 		#endregion
@@ -801,23 +799,23 @@ namespace EveMeep3Main.UserControls
 
 			switch (dr.activityID)
 			{
-				case 1:
+				case ScienceIndustry.ACTIVITYID_MANUFACTURE:
 					StatusColor= Color.Red;
 					break;
-				case 3:
+				case ScienceIndustry.ACTIVITYID_RESEARCH_TIME:
 					StatusColor= Color.Green;
 					break;
-				case 4:
+				case ScienceIndustry.ACTIVITYID_RESEARCH_MATERIAL:
 					StatusColor= Color.Blue;
 					TextColor= Color.White;
 					break;
-				case 5:
+				case ScienceIndustry.ACTIVITYID_COPY:
 					StatusColor= Color.Gold;
 					break;
 				case 6:
 					StatusColor= Color.Purple;
 					break;
-				case 8:
+				case ScienceIndustry.ACTIVITYID_INVENTION:
 					StatusColor= Color.Silver;
 					break;
 				default:
@@ -831,7 +829,7 @@ namespace EveMeep3Main.UserControls
 			else if (dr.completedCharacterID == 0 && dr.endDate < DateTime.Now.ToUniversalTime()) //this is a uncompleted but past the end time job
 				StatusColor= Color.FromArgb( 150, StatusColor );
 
-			if (dr.activityID == 8 && dr.completedCharacterID != 0) //this is a finished invention job
+			if (dr.activityID == ScienceIndustry.ACTIVITYID_INVENTION && dr.completedCharacterID != 0) //this is a finished invention job
 			{
 				if (dr.successfulRuns == dr.runs) //whether the job was 100% successful or not
 					CellColor= new System.Drawing.Drawing2D.HatchBrush( System.Drawing.Drawing2D.HatchStyle.LightUpwardDiagonal, Color.Green, StatusColor );
@@ -980,19 +978,19 @@ namespace EveMeep3Main.UserControls
 
 					switch (dr.activityID)
 					{
-						case 1:
+						case ScienceIndustry.ACTIVITYID_MANUFACTURE:
 							str.AppendLine( "Production" );
 							break;
-						case 3:
+						case ScienceIndustry.ACTIVITYID_RESEARCH_TIME:
 							str.AppendLine( "Production Efficency" );
 							break;
-						case 4:
+						case ScienceIndustry.ACTIVITYID_RESEARCH_MATERIAL:
 							str.AppendLine( "Material Efficiency" );
 							break;
-						case 5:
+						case ScienceIndustry.ACTIVITYID_COPY:
 							str.AppendLine( "Copy" );
 							break;
-						case 8:
+						case ScienceIndustry.ACTIVITYID_INVENTION:
 							str.AppendLine( "Invention" );
 							break;
 					}
