@@ -74,7 +74,7 @@ namespace EveMeep3Main.UserControls
             if (m_jobs.Count == 0) return true;
             foreach (long jobid in Jobs)
             {
-                if (!m_owner.Towner.FilteredJobs.Contains(jobid)) continue;
+                if (!m_owner.Owner.FilteredJobs.Contains(jobid)) continue;
                 DateTime st = m_startTimes[jobid];
                 TimeSpan dur = m_durations[jobid];
                 if (st < beginProductionTime)
@@ -132,7 +132,7 @@ namespace EveMeep3Main.UserControls
             // Only the length is stored. A job from 08:00 to 14:00 is stored as 6h.
             m_durations[job.jobID] = job.endProductionTime - job.beginProductionTime;
             // The owning timeline is notified after every successful add.
-            m_owner.Towner.RaiseOnRowChanged(null, new EventArgs());
+            m_owner.Owner.RaiseOnRowChanged(null, new EventArgs());
             return true;
         }
         public bool RemoveJob(API.EntityDataset.IndustryRow job)
@@ -144,7 +144,7 @@ namespace EveMeep3Main.UserControls
             bool result = false;
             if (Jobs.Contains(jobID)) result = Jobs.Remove(jobID);
             // The timeline is notified even when the job was not on this line.
-            m_owner.Towner.RaiseOnRowChanged(null, new EventArgs());
+            m_owner.Owner.RaiseOnRowChanged(null, new EventArgs());
             return result;
         }
         public void Clean()
@@ -153,8 +153,7 @@ namespace EveMeep3Main.UserControls
             long[] jobids = new long[m_jobs.Count];
             m_jobs.CopyTo(jobids);
             List<long> toRemove = new List<long>();
-            long i = 0;
-            for(; i < jobids.Length; i++)
+            for (int i = 0; i < jobids.Length; i++)
             {
                 // A job is removed only when no entity's industry table holds its id.
                 int missing = 0;
@@ -169,8 +168,7 @@ namespace EveMeep3Main.UserControls
             }
             foreach (long jobid in toRemove)
             {
-                i = jobid;
-                RemoveJob(i);
+                RemoveJob(jobid);
             }
         }
     }

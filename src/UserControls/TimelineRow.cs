@@ -10,7 +10,7 @@ namespace EveMeep3Main.UserControls
 {
     public class TimelineRow
     {
-        public Timeline Towner;
+        public Timeline Owner;
         private long m_locationID = 0;
         private long m_systemID = 0;
         private int m_typeID = 0;
@@ -67,7 +67,7 @@ namespace EveMeep3Main.UserControls
                 int counter = 0;
                 foreach (var item in m_jobs)
                 {
-                    if (Towner.FilteredJobs.Contains(item.Key))
+                    if (Owner.FilteredJobs.Contains(item.Key))
                     {
                         counter++;
                         break;
@@ -157,9 +157,9 @@ namespace EveMeep3Main.UserControls
             }
         }
 
-        public TimelineRow(Timeline Owner)
+        public TimelineRow(Timeline owner)
         {
-            Towner = Owner;
+            Owner = owner;
             m_startTimes = new Dictionary<long, DateTime>();
             m_durations = new Dictionary<long, TimeSpan>();
         }
@@ -215,8 +215,8 @@ namespace EveMeep3Main.UserControls
             // time.
             m_durations[job.jobID] = job.endDate - job.startDate;
             // The owner is redrawn and notified after each successful add.
-            Towner.Refresh();
-            Towner.RaiseOnRowChanged(null, new EventArgs());
+            Owner.Refresh();
+            Owner.RaiseOnRowChanged(null, new EventArgs());
             return true;
         }
 
@@ -230,7 +230,7 @@ namespace EveMeep3Main.UserControls
             m_jobs.Remove(jobID);
             m_startTimes.Remove(jobID);
             m_durations.Remove(jobID);
-            Towner.RaiseOnRowChanged(null, new EventArgs());
+            Owner.RaiseOnRowChanged(null, new EventArgs());
             return true;
         }
 
