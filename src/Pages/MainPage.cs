@@ -282,10 +282,10 @@ namespace EveMeep3Main.Pages {
                 var selectedItem = accountsListView.SelectedItems[0];
                 if (selectedItem.Tag != null || selectedItem.Group.Tag != null) {
                     var account = (int)selectedItem.Tag;
-                    var entity = (int)selectedItem.Group.Tag;
-                    BaseEntity e2 = m_prof.GetEntity(entity);
+                    var entityID = (int)selectedItem.Group.Tag;
+                    BaseEntity entity = m_prof.GetEntity(entityID);
                     var page = (WalletDetailPage)MainForm.SwitchPage(typeof(WalletDetailPage));
-                    page.SwitchAccount(e2, account);
+                    page.SwitchAccount(entity, account);
                 }
             }
         }
