@@ -42,6 +42,7 @@ namespace EveMeep3Main.UserControls
 		private SolidBrush headerBrush;
 		private Pen gridPen;
 		private Font headerFont= new Font( "Microsoft Sans Serif", 8 );
+		private Font jobFont= new Font( "Courier New", 8 );
 		private DateTime endDate;
 		private Rectangle m_selection;
 		private Point porigin;
@@ -853,9 +854,8 @@ namespace EveMeep3Main.UserControls
 			//actually draw the stuff we stored the info about
 			g.DrawRectangle( blackPen, rec );
 			g.FillRectangle( CellColor, rec );
-			using (Font textFont= new Font( "Courier New", 8 ))
 			using (Brush textBrush= new SolidBrush( TextColor ))
-				g.DrawString( ItemPrintString, textFont, textBrush, rec, textalign );
+				g.DrawString( ItemPrintString, jobFont, textBrush, rec, textalign );
 
 			//needs disposal since its only temporary
 			blackPen.Dispose();
