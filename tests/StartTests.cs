@@ -18,7 +18,7 @@ namespace Tests
     /// </summary>
     public sealed class RunningProgram : IDisposable
     {
-        private const BindingFlags Any = BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public;
+        public const BindingFlags Any = BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public;
 
         public MainForm Form { get; private set; }
         public string ProfilePath { get; private set; }

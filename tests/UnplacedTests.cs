@@ -27,8 +27,6 @@ namespace Tests
     /// </summary>
     public class UnplacedTests : IClassFixture<ApiServerFixture>
     {
-        private const BindingFlags Any = BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public;
-
         private static long[] Shown(Timeline tl)
         {
             return Field<Dictionary<Rectangle, long>>(tl, "DisplayedJobs").Values.OrderBy(v => v).ToArray();
